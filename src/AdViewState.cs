@@ -1,0 +1,7 @@
+public enum AdViewState
+{
+    NotRequested,
+    Loading,
+    Loaded,
+    LoadFailed,
+}

@@ -1,0 +1,9 @@
+namespace Assets.Main.src.app.components
+{
+    public enum InterestialType
+    {
+        Interestial,
+        Native,
+        Video
+    }
+}

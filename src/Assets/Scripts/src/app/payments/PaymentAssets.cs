@@ -1,0 +1,6 @@
+namespace Assets.Scripts.src.app.payments
+{
+	public class PaymentAssets
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+namespace Assets.Scripts.src.app.payments
+{
+	public class PaymentsScript : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Assets.Scripts.src.app.screens.screen.Multiplayer
+{
+    public enum BluetoothMessageType
+    {
+        Info,
+        Quit,
+    }
+}

@@ -1,0 +1,39 @@
+using Assets.Scripts.src.game.ai.Strategy.MinMax;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Assets.Scripts.src.game.ai.Strategy.MinMax
+{
+    public class ExpandCosSumPositions : BaseChildSpecifiacationMethod, INodeChildrenSpecificationMethod
+    {
+        public ExpandCosSumPositions()
+        {
+        }
+
+        public List<Node> GetChildren(Node node, bool isPlayerTurn, int playerSymbol, int numberOfChildren, int symbolsToWin)
+        {
+            if (!node._Children.Any())
+            {
+                List<Position> allPositions;
+                if (isPlayerTurn)
+                {
+                    allPositions = node._PlayerBoardState.GetPositionsByLimitations(x => x._SumExpandWaysAndCostSum, 0, numberOfChildren);
+                    allPositions = allPositions.Count > numberOfChildren ? allPositions.GetRange(0, numberOfChildren).ToList() : allPositions;
+                }
+                else
+                {
+                    allPositions = node._OponentBoardState.GetPositionsByLimitations(x => x._SumExpandWaysAndCostSum, 0, numberOfChildren);
+                    allPositions = allPositions.Count > numberOfChildren ? allPositions.GetRange(0, numberOfChildren).ToList() : allPositions;
+                }
+
+                allPositions = allPositions.Distinct().ToList();
+                foreach (var position in allPositions)
+                {
+                    Node n = ProcessPosition(node, isPlayerTurn, playerSymbol, symbolsToWin, position);
+                    node._Children.Add(n);
+                }
+            }
+            return node._Children;
+        }
+    }
+}

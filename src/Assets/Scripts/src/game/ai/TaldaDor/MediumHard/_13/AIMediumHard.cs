@@ -1,0 +1,158 @@
+/*
+ * Picks the computer's move from a fixed order of checks. It wins if it can, then blocks the
+ * player's winning tile, then takes its own critical tile, then blocks the player's critical tile.
+ * Otherwise it extends its longest line or picks among the best neighbor tiles. Rolls against
+ * FuckUpProb may skip a block or its own critical move, and Fuckable() limits when a skipped block
+ * is allowed. UpdateProb() sets FuckUpProb to end at once for four-to-win; otherwise, once counter
+ * passes a width-based threshold, it adds step on each call up to end.
+ */
+using QTerm.Sdk;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._13
+{
+    class AIMediumHard : AIPropabilityHardBase, IAIEngine
+    {
+        public AIMediumHard(LineBoard game, int width, int height, int symbolsToWin) : base(game, width, height, symbolsToWin)
+        {
+            SetupProbs();
+        }
+
+        public AIMediumHard(int width, int height, int symbolsToWin) : base(width, height, symbolsToWin)
+        {
+            SetupProbs();
+        }
+
+        // Methods
+        public void SetupProbs()
+        {
+            base.SetupProps(0.0f, 17.0f, 85.0f, 80.0f);
+        }
+
+        public override void UpdateProb()
+        {
+            if (SymbolsToWin == 4)
+            {
+                FuckUpProb = end;
+            }
+            // Width * 1.1666666 - 8.166667 gives 3.5 for Width 10 and a negative value for Width
+            // 6. start stays true once set, so every later call keeps raising FuckUpProb.
+            if (counter > (Width * 1.1666666f - 8.166667f))
+            {
+                start = true;
+            }
+            if (start)
+            {
+                FuckUpProb = Math.Min((FuckUpProb + step), end);
+            }
+        }
+
+        public override Vector2 GetBestMove()
+        {
+            List<SmartTile> tiles;
+            var fuck = false;
+            tiles = game.GetWinning(Figure.AI);
+            if (tiles.Count > 0)
+            {
+                return tiles.Random().Position;
+            }
+            tiles = game.GetWinning(Figure.player);
+            if (tiles.Count > 0)
+            {
+                // For width 6 or less, Fuckable() always returns true, so only the roll decides
+                // whether the player's win is left open. Wider boards always block it.
+                if (Width <= 6)
+                {
+                    fuck = Randomizer.Random(FuckUpProb) && Fuckable();
+                    if (!fuck)
+                    {
+                        return tiles.Random().Position;
+                    }
+                }
+                else
+                    return tiles.Random().Position;
+            }
+
+            tiles = game.GetCritical(Figure.AI);
+            if (tiles.Count > 0)
+            {
+                // A true roll skips the AI's critical tile, with the chance FuckUpProb * 0.7
+                // capped at 70; FuckUpProb 85 gives 59.5.
+                fuck = Randomizer.Random((float)Math.Min(FuckUpProb * 0.7, 70));
+                if (!fuck)
+                {
+                    return tiles.Random().Position;
+                }
+            }
+
+            tiles = game.GetCritical(Figure.player, isTrue: true);
+            if (tiles.Count > 0)
+            {
+                fuck = Randomizer.Random(FuckUpProb) && Fuckable();
+                if (!fuck)
+                {
+                    return tiles.Random().Position;
+                }
+            }
+
+            // fuck holds whichever roll ran last, so a skipped block always leads to the
+            // longest-line branch.
+            if (Randomizer.Random(50f) || fuck)
+            {
+
+                tiles = game.GetLongestTiles(Figure.AI);
+                if (tiles.Count > 0)
+                {
+                    return tiles.First().Position;
+                }
+            }
+            else
+            {
+                tiles = game.GetActiveTilesNeighbor();
+                if (tiles.Count > 0)
+                {
+                    tiles = tiles.OrderByDescending(t => t.EvalFunction()).ToList();
+                    // Five or more ranked tiles are cut to the top three; four or fewer stay
+                    // whole, and one is then picked at random.
+                    if (tiles.Count > 4)
+                        tiles.RemoveRange(3, tiles.Count - 3);
+
+                    return tiles.Random().Position;
+                }
+            }
+
+            return game.GetActiveTilesNeighbor().Random().Position;
+        }
+
+        protected override bool Fuckable()
+        {
+            // This early return also prevents Max() below from running on an empty AILines, which
+            // would throw.
+            if (game.AILines.Count < 1)
+            {
+                return true;
+            }
+            if (SymbolsToWin == 4 || Width <= 6)
+            {
+                return true;
+            }
+            if (SymbolsToWin > 4)
+            {
+                var length = game.AILines.Max(l => l.LengthPossible);
+                if (length == 4)
+                {
+                    return true;
+                }
+            }
+            if ((game.GetNOptimal(Figure.AI, 3).Count > 0 || game.GetNOptimal(Figure.AI, 4).Count > 0))
+            {
+                return true;
+            }
+            return false;
+
+
+        }
+    }
+}

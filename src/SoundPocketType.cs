@@ -1,0 +1,5 @@
+public enum SoundPocketType
+{
+    Additive,
+    Subtractive,
+}
