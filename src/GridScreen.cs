@@ -2,7 +2,6 @@ using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.screens.popup;
 using Assets.Scripts.src.app.screens.screen;
 using Assets.Scripts.src.game;
-using Assets.Scripts.src.game.service;
 using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using UnityEngine;

@@ -1,8 +1,6 @@
-using Assets.Scripts.src.app.components.panel;
 using Assets.Scripts.src.app.model;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
-using Assets.NordeDor.Unity.Framework.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.src.app.screens;

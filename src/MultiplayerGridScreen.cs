@@ -4,6 +4,7 @@ using Assets.Scripts.src.app.screens.screen;
 using Assets.Scripts.src.app.ui.Boosts;
 using Assets.Scripts.src.game;
 using Assets.Scripts.src.game.ai;
+using Assets.NordeDor.Unity.Framework;
 using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 using DG.Tweening;
 using UnityEngine.Events;

@@ -1,7 +1,6 @@
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.utils.timeManager;
 using Assets.Scripts;
-using Assets.Scripts.src.app.components;
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.ui;
 using Assets.Scripts.src.game;

@@ -5,7 +5,6 @@ using Assets.Main.src.app.utils.timeManager;
 using Assets.Main.src.app.utils.timeoutManager;
 using Assets.Scripts.src.app.model;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
-using Assets.Main.src.app.utils.di;
 using Assets.External_Assets.Utils.components;
 
 namespace Assets.Scripts

@@ -31,7 +31,7 @@ namespace Assets.External_Assets.Utils.ads
         #endregion
         public static string GetAdId(string key, Company company)
         {
-            if (company == Company.NonAvalicle)
+            if (company == Company.NotSpecified)
             {
                 throw new System.ArgumentException("Not Specified Company");
             }

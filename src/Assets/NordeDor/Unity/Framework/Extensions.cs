@@ -109,5 +109,9 @@ namespace Assets.NordeDor.Unity.Framework {
             var mission = missions.FirstOrDefault(x => x._ID == missionId);
             return mission != null ? mission._Levels.FirstOrDefault(x => x.ID == levelId) : null;
         }
+        public static bool IsRange(this int value, int min, int max)
+        {
+            return value >= min && value <= max;
+        }
 	}
 }

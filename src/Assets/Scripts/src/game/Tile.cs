@@ -5,7 +5,8 @@ namespace Assets.Scripts.src.game
         public static int
     TYPE_CROSS = 1,
     TYPE_CIRCLE = 2,
-    TYPE_NONE = 0;
+    TYPE_NONE = 0,
+    EMPTY = 0;
 
         public int _X;
         public int _Y;

@@ -1,4 +1,3 @@
-using allgag.gameservice;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Main.src.app.utils.components;

@@ -7,7 +7,6 @@ using Assets.External_Assets.Utils;
 using Assets.External_Assets.Utils.extensions;
 using Assets.Main.EditorAtributes;
 using Assets.Main.src.app.utils;
-using Log = src.app.utils.Log;
 
 namespace Assets.NordeDor.Unity.Framework.MonoBehaviours {
 	public class FocusedRectView : UpdateInEditor, IInspectable {

@@ -11,6 +11,7 @@ using strange.extensions.signal.impl;
 using Assets.Main.src.app.utils.timeManager;
 using Assets.Main.src.app.storage;
 using Assets.NordeDor.Unity.Framework.GameModels;
+using Assets.Main.src.app.components;
 
 namespace Assets.NordeDor.Unity.Framework.MonoBehaviours
 {

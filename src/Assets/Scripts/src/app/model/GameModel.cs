@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.Main.src.app.storage;
-using Assets.RalveNo.Games;
 using Assets.Scripts.src.game;
 using Assets.Scripts.src.game.def;
 using Assets.NordeDor.Unity.Framework;
@@ -10,11 +9,9 @@ using Assets.Scripts.src.app.ui.Boosts;
 using UnityEngine;
 using Random = System.Random;
 using Assets.Scripts.src.game.ai;
-using Assets.NordeDor.Unity.Framework.Apis.Analytics;
 using Assets.Scripts.src.app.screens.screen;
 using Assets.External_Assets.Utils.components;
 using System.Linq;
-using Assets.RalveNo.Utils;
 
 
 namespace Assets.Scripts.src.app.model {

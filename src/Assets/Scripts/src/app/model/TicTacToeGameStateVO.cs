@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Scripts.src.app.screens.screen;
 using Assets.Scripts.src.app.ui.Boosts;
 using UnityEngine;
-using Assets.NordeDor.Unity.Framework.Apis.Analytics;
 using Assets.External_Assets.Utils.components;
 using Assets.Scripts.src.game.ai;
 using Assets.Scripts.src.game.def;

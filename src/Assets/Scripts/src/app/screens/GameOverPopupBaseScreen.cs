@@ -1,9 +1,7 @@
 using Assets.Main.src.app.components;
-using Assets.Scripts.src.app.components;
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.screens.screen;
 using Assets.Scripts.src.game;
-using Assets.Scripts.src.game.logic;
 using Assets.NordeDor.Unity.Framework;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;

@@ -1,4 +1,3 @@
-using Assets.NordeDor.Unity.Framework.Audio;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using UnityEngine;
 using UnityEngine.Events;

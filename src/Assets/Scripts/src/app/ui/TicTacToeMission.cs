@@ -6,7 +6,6 @@ using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 using Assets.NordeDor.Unity.Framework.GameModels;
 using Assets.Scripts.src.game.def;
 using Assets.Scripts.src.app.model;
-using Assets.Scripts.src.game.anim;
 using DG.Tweening;
 using UnityEngine.UI;
 using Assets.NordeDor.Unity.Framework;

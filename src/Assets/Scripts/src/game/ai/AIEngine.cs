@@ -1,17 +1,13 @@
 using Assets.Main.src.app.utils.timeoutManager;
 using Assets.Scripts.src.app;
 using Assets.Scripts.src.app.ui;
-using Assets.Scripts.src.app.utils;
-using Assets.Scripts.src.app.utils.timeoutManager;
 using Assets.Scripts.src.game.ai.Strategy;
-using Assets.Scripts.src.game.data.logic;
-using Assets.Scripts.src.game.data.model.player;
-using Assets.Scripts.src.game.logic;
 using Assets.Scripts.src.game.view;
 using strange.extensions.signal.impl;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Boosts = Assets.Scripts.src.app.ui.Boosts;
 
 namespace Assets.Scripts.src.game.ai
 {

@@ -1,7 +1,5 @@
 using Assets.Scripts.src.app;
-using Assets.Scripts.src.app.utils;
 using Assets.Scripts.src.game.ai.Strategy;
-using Assets.Scripts.src.game.data.logic;
 using System.Collections.Generic;
 using UnityEngine;
 

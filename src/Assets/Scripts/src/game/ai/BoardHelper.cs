@@ -1379,7 +1379,7 @@ namespace Assets.Scripts.src.game.ai
             }
             if (path._Positions.Count > 0)
             {
-                path._Positions = path._Positions.OrderBy(x => x._X).ToList<Position>();
+                path._Positions = path._Positions.OrderBy(p => p._X).ToList<Position>();
                 int countToAdd = 0;
                 bool enterEmptingToRightSide = false;
                 bool enderEmptyingToLeftSide = false;

@@ -179,7 +179,7 @@ namespace Assets.Scripts.src.game.view
 			TryToInit();
 			// Set and clear grid
 			SetGrid(_Width, _Height);
-			Log.Debug(Screen.width + "x" + Screen.height);
+			Log.Debug(UnityEngine.Screen.width + "x" + UnityEngine.Screen.height);
 			// Set offsets
 			var height = _RefSize.sizeDelta.y;
 
@@ -197,7 +197,7 @@ namespace Assets.Scripts.src.game.view
 				m_yShift -= height - _PadingTopBottom;
 			}
 
-			m_yShift = Screen.width > Screen.height ? -750 : m_yShift;
+			m_yShift = UnityEngine.Screen.width > UnityEngine.Screen.height ? -750 : m_yShift;
 		}
 
 		/// <summary>
@@ -616,7 +616,7 @@ namespace Assets.Scripts.src.game.view
 		/// <param name="y">The y coordinate.</param>
 		/// <param name="type">Type.</param>
 		/// <param name="animatate">If set to <c>true</c> animatate.</param>
-		public void SetType(int x, int y, int type, bool animatate)
+		public void SetType(int x, int y, int type, bool animatate = true)
 		{
 			var tile = m_Grid[x + y * _Width];
 			tile.SetType(type, animatate);

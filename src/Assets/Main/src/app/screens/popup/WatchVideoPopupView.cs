@@ -7,7 +7,6 @@ using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using strange.extensions.signal.impl;
 using UnityEngine.UI;
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 namespace Assets.Main.src.app.screens.popup
 {

@@ -1,4 +1,3 @@
-using Assets.Scripts.src.app.components;
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.screens.popup;
 using Assets.Scripts.src.game;
@@ -32,9 +31,9 @@ namespace Assets.Scripts.src.app.screens.popup
 				this._WinnerImage.DOFade(0, 0);
 			}
 
-			this._VictoryLabel.text = this.m_parameters._GameResult == GameResult.Victory ? ScriptLocalization.GameResult.VICTORY : this.m_parameters._GameResult == GameResult.Draw ? ScriptLocalization.GameResult.DRAW : this.m_parameters._GameResult == GameResult.MP ? ScriptLocalization.Get("Game Over") : ScriptLocalization.GameResult.LOSE;
+			this._VictoryLabel.text = this.m_parameters._GameResult == GameResult.Win ? ScriptLocalization.GameResult.VICTORY : this.m_parameters._GameResult == GameResult.Draw ? ScriptLocalization.GameResult.DRAW : this.m_parameters._GameResult == GameResult.MP ? ScriptLocalization.Get("Game Over") : ScriptLocalization.GameResult.LOSE;
 
-			if (this.m_parameters._GameResult == GameResult.Victory)
+			if (this.m_parameters._GameResult == GameResult.Win)
 			{
 				GameModel.Instance._GameState._TriggerTutarialPopup = false;
 				GameModel.Instance._GameState._OnBoarding= false;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.utils.timeoutManager;
-using Assets.Scripts.src.app.graphics.points;
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.screens.popup;
 using Assets.Scripts.src.app.ui;
@@ -16,7 +15,6 @@ using Assets.Scripts.src.game.view;
 using Assets.NordeDor.Unity.Framework;
 using Assets.NordeDor.Unity.Framework.Factories;
 using Assets.NordeDor.Unity.Framework.MonoBehaviours;
-using Assets.NordeDor.Unity.Framework.Pooling;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using Assets.NordeDor.Unity.Framework.UI;
@@ -631,7 +629,7 @@ namespace Assets.Scripts.src.app.screens.screen
 
         protected virtual Func<bool> GetBoostCondition(BoostType boost)
         {
-            if (boost == BoostType.Undo)
+            if (boost == BoostType.Rewind)
             {
                 return () =>
                 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Assets.NordeDor.Unity.Framework.Extensions;
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.game;
 

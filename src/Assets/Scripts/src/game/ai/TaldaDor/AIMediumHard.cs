@@ -1,5 +1,4 @@
 using Assets.Scripts.src.app.ui.Boosts;
-using Assets.Scripts.src.game.extension;
 
 namespace Assets.Scripts.src.game.ai.TaldaDor
 {

@@ -436,11 +436,11 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
         /// endangering potential
         /// </summary>
         /// <param name="fig"></param>
-        /// <param name="sort"></param>
+        /// <param name="isTrue"></param>
         /// <returns></returns>
-        public List<SmartTile> GetCritical(Figure fig, bool sort)
+        public List<SmartTile> GetCritical(Figure fig, bool isTrue = false)
         {
-            if (!sort)
+            if (!isTrue)
             {
                 List<Line> criticals = this.FigToLines(fig).Where(l => l.Critical).ToList();
                 List<SmartTile> ret = new List<SmartTile>();

@@ -1,10 +1,9 @@
 using Assets.Scripts.src.game;
-using Assets.NordeDor.Unity.Framework.Extensions;
+using Assets.NordeDor.Unity.Framework;
 using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 
 using DG.Tweening;
 
-using SimpleProgressBar;
 
 using I2.Loc;
 

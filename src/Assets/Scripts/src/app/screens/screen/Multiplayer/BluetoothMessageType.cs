@@ -6,5 +6,6 @@ namespace Assets.Scripts.src.app.screens.screen.Multiplayer
     {
         Info,
         Quit,
+        HelloServer,
     }
 }

@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 using System.Linq;
 using Assets.Scripts.src.app.model;
-using Assets.NordeDor.Unity.Framework.UnityGoogleAnalytics;
-using Assets.NordeDor.Unity.Framework.Extensions;
+using Assets.NordeDor.Unity.Framework;
 
 namespace Assets.Scripts.src.app.screens.screen.Multiplayer
 {

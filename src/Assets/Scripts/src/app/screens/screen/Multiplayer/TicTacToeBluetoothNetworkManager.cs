@@ -9,7 +9,6 @@ using Assets.Scripts.src.app.model;
 
 
 using I2.Loc;
-using Assets.NordeDor.Unity.Framework.Extensions;
 
 namespace Assets.Scripts.src.app.screens.screen.Multiplayer
 {

@@ -1,56 +1,46 @@
+using Assets.Scripts.src.game.ai.Strategy.MinMax;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Assets.Scripts.src.game.ai.Strategy.MinMax {
-    public class BaseChildSpecifiacationMethod {
-        protected static Node ProcessPosition(Node node, bool isPlayerTurn, int playerSymbol, int symbolsToWin,
-            Position position) {
-            var playerBoardCopy = new Board(node._PlayerBoardState);
-            var oponentBoardCopy = new Board(node._OponentBoardState);
-            var player = isPlayerTurn ? playerSymbol : InGameCore.Instace._GameLogic.ReverseSymbol(playerSymbol);
-            var oponent = isPlayerTurn ? InGameCore.Instace._GameLogic.ReverseSymbol(playerSymbol) : playerSymbol;
+namespace Assets.Scripts.src.game.ai.Strategy.MinMax
+{
+    public class BaseChildSpecifiacationMethod
+    {
+        public static Node ProcessPosition(Node parentNode, bool playerTurn, int playerType, int symbolsToWin, Position position)
+        {
+            Board playerBoardClone = new Board(parentNode._PlayerBoardState);
+            Board oponentBoardClone = new Board(parentNode._OponentBoardState);
 
-            var pos = position.Clone();
+            int player = playerTurn ? playerType : BoardHelper.ReverseSymbol(playerType);
+            int oponent = playerTurn ? BoardHelper.ReverseSymbol(playerType) : playerType;
 
-            var positions = node._PlayerBoardState.GetPlayerPositions(player);
-            positions.AddRange(node._OponentBoardState.GetPlayerPositions(oponent));
+            Position pos = position.Clone();
+
+            List<Position> allPositions = parentNode._PlayerBoardState.GetPlayerPositions(player);
+            allPositions.AddRange(parentNode._OponentBoardState.GetPlayerPositions(oponent));
+            pos._Type = playerType;
+            allPositions.Add(pos);
+
+            playerBoardClone.Clear();
+            BoardHelper.SetTiles(allPositions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), playerBoardClone);
+            BoardHelper.SumBoard(player, playerBoardClone, allPositions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == (player)).ToList(), symbolsToWin);
+            BoardHelper.ExpandBoard(playerBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), playerBoardClone, player, symbolsToWin);
+
+
+            oponentBoardClone.Clear();
+            BoardHelper.SetTiles(allPositions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), oponentBoardClone);
+            BoardHelper.SumBoard(oponent, oponentBoardClone, allPositions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == oponent).ToList(), symbolsToWin);
+            BoardHelper.ExpandBoard(oponentBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), oponentBoardClone, oponent, symbolsToWin);
+
+            Node node = new Node
             {
-                pos._Type = playerSymbol;
-                positions.Add(pos);
-                playerBoardCopy.Clear();
-                BoardHelper.SetTiles(positions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), playerBoardCopy);
-                BoardHelper.SumBoard(player, playerBoardCopy,
-                    positions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == player).ToList(),
-                    symbolsToWin);
-                BoardHelper.ExpandBoard(
-                    playerBoardCopy.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, (int) EImages.None)).ToList(),
-                    playerBoardCopy, player,
-                    symbolsToWin);
-
-                oponentBoardCopy.Clear();
-                BoardHelper.SetTiles(positions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), oponentBoardCopy);
-                BoardHelper.SumBoard(oponent, oponentBoardCopy,
-                    positions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == oponent).ToList(),
-                    symbolsToWin);
-                BoardHelper.ExpandBoard(
-                    oponentBoardCopy.GetEmptyPositions()
-                        .Select(x => new Tile(x._X, x._Y, (int) EImages.None))
-                        .ToList(),
-                    oponentBoardCopy, oponent,
-                    symbolsToWin);
-            }
-
-
-
-            var child =
-                new Node {
-                    _PlayerBoardState = playerBoardCopy,
-                    _OponentBoardState = oponentBoardCopy,
-                    _Move = position,
-                    _Score = isPlayerTurn ? int.MinValue + 1 : int.MaxValue - 1,
-
-                };
-                return child;
+                _PlayerBoardState = playerBoardClone,
+                _OponentBoardState = oponentBoardClone,
+                _Move = position,
+                _Score =  playerTurn ? Int32.MinValue : Int32.MaxValue,
+            };
+            return node;
         }
     }
 }

@@ -1,4 +1,3 @@
-using Assets.Scripts.src.app.Extensions.Extensions;
 using Assets.Scripts.src.game.ai.Strategy.MinMax;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QTerm.Sdk;
 
 namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._4
 {

@@ -6,7 +6,6 @@
  * for four-to-win; otherwise, once counter passes a width-based threshold, it adds step on each
  * call up to end.
  */
-using QTerm.Sdk;
 using System;
 using System.Collections.Generic;
 using System.Linq;

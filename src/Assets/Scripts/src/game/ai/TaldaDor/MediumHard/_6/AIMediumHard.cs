@@ -5,7 +5,6 @@
  * against FuckUpProb, which comes from the base class here, can skip a block or its own critical
  * move, and Fuckable() limits when a skipped block is allowed.
  */
-using QTerm.Sdk;
 using System;
 using System.Collections.Generic;
 using System.Linq;

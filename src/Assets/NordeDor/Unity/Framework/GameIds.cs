@@ -1,0 +1,8 @@
+namespace Assets.NordeDor.Unity.Framework
+{
+    public enum GameIds
+    {
+        StockRace,
+        FXRace
+    }
+}

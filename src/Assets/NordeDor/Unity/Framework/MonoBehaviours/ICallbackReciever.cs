@@ -1,0 +1,7 @@
+namespace Assets.NordeDor.Unity.Framework.MonoBehaviours
+{
+    public interface ICallbackReciever
+    {
+        void Callback();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.src.game.view
+{
+    public enum GridAnimationType
+    {
+        StartFromRight,
+        RefreshToLeft,
+        RestartToRight
+    }
+}

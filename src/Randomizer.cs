@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Shared random helpers. Percent chances are 0..100; SanceInTime takes its chance as 0..1.
+/// </summary>
+public class Randomizer
+{
+    private static readonly System.Random m_random = new System.Random();
+    private static readonly object m_lock = new object();
+    private static Randomizer m_instance;
+
+    private readonly Dictionary<string, DateTime> m_lastSuccess = new Dictionary<string, DateTime>();
+
+    private Randomizer()
+    {
+    }
+
+    public static Randomizer Instance()
+    {
+        lock (m_lock)
+        {
+            if (m_instance == null)
+            {
+                m_instance = new Randomizer();
+            }
+            return m_instance;
+        }
+    }
+
+    /// <summary>
+    /// True with a chance of percent out of 100 (0 never, 100 always)
+    /// </summary>
+    public static bool Random(float percent)
+    {
+        return NextDouble() * 100.0 < percent;
+    }
+
+    /// <summary>
+    /// A whole number from 0 to 100, both included
+    /// </summary>
+    public static int RandomNumber()
+    {
+        return Next(0, 101);
+    }
+
+    /// <summary>
+    /// A random element, or default when the list is null or empty
+    /// </summary>
+    public static T RandomFromList<T>(List<T> list)
+    {
+        if (list == null || list.Count == 0)
+        {
+            return default(T);
+        }
+        return list[Next(0, list.Count)];
+    }
+
+    /// <summary>
+    /// count distinct elements (all of them when count is larger) in a new list, in random order
+    /// </summary>
+    public static List<T> RandomFromList<T>(List<T> list, int count)
+    {
+        List<T> ret = new List<T>();
+        if (list == null || list.Count == 0 || count <= 0)
+        {
+            return ret;
+        }
+        List<T> pool = new List<T>(list);
+        int take = Math.Min(count, pool.Count);
+        for (int i = 0; i < take; i++)
+        {
+            int j = Next(i, pool.Count);
+            T picked = pool[j];
+            pool[j] = pool[i];
+            pool[i] = picked;
+            ret.Add(picked);
+        }
+        return ret;
+    }
+
+    /// <summary>
+    /// A random element, or default when the array is null or empty
+    /// </summary>
+    public static T RandomFromArray<T>(T[] array)
+    {
+        if (array == null || array.Length == 0)
+        {
+            return default(T);
+        }
+        return array[Next(0, array.Length)];
+    }
+
+    public static T RandomObject<T>(params T[] objects)
+    {
+        return RandomFromArray(objects);
+    }
+
+    /// <summary>
+    /// True, and the key is stamped again, when seconds have passed since the key last succeeded
+    /// (or it never did) and a roll falls under chance (0..1, 1 always)
+    /// </summary>
+    public bool SanceInTime(string key, float seconds, float chance)
+    {
+        DateTime now = DateTime.UtcNow;
+        lock (m_lastSuccess)
+        {
+            DateTime last;
+            if (m_lastSuccess.TryGetValue(key, out last) && (now - last).TotalSeconds < seconds)
+            {
+                return false;
+            }
+            if (NextDouble() >= chance)
+            {
+                return false;
+            }
+            m_lastSuccess[key] = now;
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// Forgets the key's last success, so the next SanceInTime for it is not held back by time
+    /// </summary>
+    public void SanceInTimeRemove(string key)
+    {
+        lock (m_lastSuccess)
+        {
+            m_lastSuccess.Remove(key);
+        }
+    }
+
+    private static int Next(int min, int max)
+    {
+        lock (m_random)
+        {
+            return m_random.Next(min, max);
+        }
+    }
+
+    private static double NextDouble()
+    {
+        lock (m_random)
+        {
+            return m_random.NextDouble();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace src.app.utils
+{
+    public enum Swipe
+    {
+        NotDetected,
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}
