@@ -212,6 +212,10 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (typeof(Transform).IsAssignableFrom(componentType)) return m_Transform;
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (!required.m_Type0.IsAbstract && GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
+            }
             var c = (Component)Activator.CreateInstance(componentType);
             c.m_GameObject = this;
             m_Components.Add(c);

@@ -299,7 +299,8 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-        /// <summary>A prefab from the host's table (Prefabs.Register); art that is not there is a blank placeholder.</summary>
+        /// <summary>A prefab from the host's table (Prefabs.Register); art that is not there is a blank placeholder
+        /// (a texture when no type is asked for).</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
             var prefab = Prefabs.Load(path);
@@ -308,10 +309,14 @@ namespace UnityEngine
                 if (systemTypeInstance.IsInstanceOfType(prefab)) return prefab;
                 return typeof(Component).IsAssignableFrom(systemTypeInstance) ? prefab.GetComponent(systemTypeInstance) : null;
             }
-            if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance)
-                || systemTypeInstance.IsAbstract)
+            if (systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance)
+                || systemTypeInstance.IsAbstract && systemTypeInstance != typeof(Object))
             {
                 return null;
+            }
+            if (systemTypeInstance == typeof(Object))
+            {
+                systemTypeInstance = typeof(Texture2D);
             }
             var key = systemTypeInstance.FullName + ":" + path;
             Object blank;

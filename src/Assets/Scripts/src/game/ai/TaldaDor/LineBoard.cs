@@ -520,10 +520,10 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
                     {
                         first = first.Clone(false);
                         first.AddFigure(tile.X, tile.Y);
-                        first.SetCritical2();
+                        first.Update();
                         second = second.Clone(false);
                         second.AddFigure(tile.X, tile.Y);
-                        second.SetCritical2();
+                        second.Update();
                         if (first.Critical && second.Critical)
                         {
                             return true;
