@@ -19,7 +19,7 @@ using UnityEngine.UI;
 
 namespace Example
 {
-    public static class GameScene
+    public static partial class GameScene
     {
         /// <summary>Builds the scene and runs its Awake/OnEnable, in the order of the scene file.</summary>
         public static void Build(bool logging)
