@@ -71,6 +71,7 @@ namespace Example
             {
                 root.SetActive(true);
             }
+            BuildBluetooth();
             UnityEngine.SceneManagement.SceneManager.RaiseSceneLoaded("MainScene");
         }
 

@@ -56,8 +56,11 @@ namespace Example
             var dot = target.LastIndexOf('.');
             var typeName = target.Substring(0, dot);
             var methodName = target.Substring(dot + 1);
+            var slash = typeName.IndexOf('/');
+            var objectName = slash < 0 ? null : typeName.Substring(0, slash);
+            typeName = typeName.Substring(slash + 1);
             var component = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
-                .FirstOrDefault(c => c.isActiveAndEnabled && c.GetType().Name == typeName);
+                .FirstOrDefault(c => c.isActiveAndEnabled && c.GetType().Name == typeName && (objectName == null || c.name == objectName));
             if (component == null)
             {
                 Console.WriteLine("no active " + typeName + " on screen");
