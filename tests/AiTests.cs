@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Main.src.app.utils.timeoutManager;
+using Assets.Scripts.src.game;
+using Assets.Scripts.src.game.ai;
+using Tests.Support;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The AI opponents, driven as BaseGridView drives them (InitAI, FirstAiMove, OnClick, AI_Completed, CheckWin).</summary>
+    public class AiTests
+    {
+        private static readonly int AI = Tile.TYPE_CROSS, PLAYER = Tile.TYPE_CIRCLE;
+
+        [Theory]
+        [InlineData(Difficulty.UltraEasy)]
+        [InlineData(Difficulty.Easy)]
+        [InlineData(Difficulty.EasyMedium)]
+        [InlineData(Difficulty.Medium)]
+        [InlineData(Difficulty.MediumHard)]
+        [InlineData(Difficulty.Hard)]
+        [InlineData(Difficulty.HardCore)]
+        [InlineData(Difficulty.Nightmare)]
+        public void EveryDifficultyPlaysLegalGamesToTheirEnd(Difficulty difficulty)
+        {
+            var random = new System.Random(1);
+            foreach (var (size, toWin) in new[] { (3, 3), (9, 5) })
+            {
+                for (var game = 0; game < 4; game++)
+                {
+                    var match = new Match(size, toWin, difficulty);
+                    if (game % 2 == 0) match.Opening();
+                    while (!match.Over)
+                    {
+                        var cell = match.WinningCells(PLAYER).Concat(match.WinningCells(AI)).FirstOrDefault();
+                        match.Reply(cell ?? match.NearCell(random));
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void NightmareTakesItsWinningCell()
+        {
+            var match = new Match(3, 3, Difficulty.Nightmare);
+            match.Opening();
+            while (!match.Over)
+            {
+                var winning = match.WinningCells(AI);
+                match.Reply(match.Board.GetEmptyTiles().First(t => !winning.Contains(t)));
+                if (winning.Count > 0) Assert.True(match.Board.GetResault(3)._Completed);
+            }
+            Assert.Equal(AI, match.Board.GetResault(3)._Tiles[0]._Type);
+        }
+
+        [Fact]
+        public void NightmareBlocksAnOpenFourAndTheHintNamesThePlayersWinningCell()
+        {
+            var match = new Match(9, 5, Difficulty.Nightmare);
+            for (var x = 2; x < 5; x++)
+            {
+                match.Reply(match.Board.m_Grid[x, 4]);
+                var reply = match.Board.Undo();
+                match.Ai.Undo(new Position { _X = reply._X, _Y = reply._Y, _Type = reply._Type });
+            }
+            match.Reply(match.Board.m_Grid[5, 4]);
+            Assert.True(match.Board.m_Grid[1, 4]._Type == AI || match.Board.m_Grid[6, 4]._Type == AI);
+
+            var hint = match.Ai.GetInspectorMoves();
+            Assert.True(hint._PlayerTurnHint);
+            Assert.Equal(match.WinningCells(PLAYER).Select(t => (t._X, t._Y)), hint._PossibleWinningPos.Select(p => (p._X, p._Y)));
+        }
+
+        [Theory]
+        [InlineData("AIEasy")]
+        [InlineData("AIMedium")]
+        [InlineData("AIHard")]
+        [InlineData("AINightmare")]
+        [InlineData("MinMaxAi")]
+        public void EnginesNothingCreatesYetAnswerLegalMoves(string engine)
+        {
+            // AIEngine reads InGameCore (the symbols' logic, the grid's tile views), so a grid is shown first.
+            TestGame.Start();
+            TestGame.Run("click MainScreen.MultiplayerClick", "wait 1", "click GridSelectionScreen.SelectGrid 3", "wait 2");
+            var board = new GameEngine();
+            board.NewGrid(3, 3);
+            var type = typeof(AIEngine).Assembly.GetType("Assets.Scripts.src.game.ai." + engine);
+            var match = new Match(board, 3, b => (IAIEngine)Activator.CreateInstance(type, 3, 3, 3, b));
+            match.Opening();
+            match.Reply(board.GetEmptyTiles().First());
+            match.Reply(board.GetEmptyTiles().Last());
+            Assert.Equal(3, board._Moves[AI].Count);
+        }
+
+        /// <summary>One game on its own board, each AI move checked for legality; after it, the early draw is checked
+        /// against the board (nobody can still win when every empty cell is given to one side).</summary>
+        private class Match
+        {
+            public readonly GameEngine Board;
+            public readonly IAIEngine Ai;
+            public bool Over;
+            private readonly int m_toWin;
+            private int m_completed;
+
+            /// <summary>A game against the opponent of that difficulty, as BaseGridView.InitAI builds it.</summary>
+            public Match(int size, int toWin, Difficulty difficulty)
+                : this(new GameEngine(), toWin, board => new CustomAIEngine(new CustomAI(toWin, size, size, AI, difficulty), board, AI))
+            {
+                TestGame.Reset();
+                Board.NewGrid(size, size);
+            }
+
+            public Match(GameEngine board, int toWin, Func<GameEngine, IAIEngine> ai)
+            {
+                Board = board;
+                Ai = ai(board);
+                m_toWin = toWin;
+                Ai.SIGNAL_COMPLETED.AddListener(() => m_completed++);
+            }
+
+            public void Opening()
+            {
+                Play(Ai.GetFirstBestMove(0, 0));
+            }
+
+            public void Reply(Tile cell)
+            {
+                Board.SetGrid(cell._X, cell._Y, PLAYER);
+                if (Ended()) return;
+                Ai.Calulate(AI);
+                for (var t = 0; t < 40; t++)
+                {
+                    EngineLoop.Frame(0.1f);
+                    TimeoutSingleton.XUpdateFunction();
+                }
+                Assert.Equal(1, m_completed);
+                m_completed = 0;
+                Play(Ai.GetBestMove(cell._X, cell._Y, PLAYER));
+                if (Ended()) return;
+                Assert.Equal(!CanStillWin(AI) && !CanStillWin(PLAYER), Ai.IsDraw(false));
+                Assert.Equal(CanStillWin(PLAYER), Ai.CanWin(PLAYER));
+                Over = !Ai.CanWin(PLAYER);
+            }
+
+            private void Play(Position move)
+            {
+                Assert.NotNull(move);
+                Assert.True(Board.IsGridEmpty(move._X, move._Y), "AI played on a taken cell");
+                Board.SetGrid(move._X, move._Y, AI);
+                Ended();
+            }
+
+            private bool Ended()
+            {
+                var result = Board.GetResault(m_toWin);
+                return Over = result._Completed || result._Draw;
+            }
+
+            public List<Tile> WinningCells(int symbol)
+            {
+                return Board.GetEmptyTiles().Where(t => WinsWith(t, symbol)).ToList();
+            }
+
+            private bool WinsWith(Tile cell, int symbol)
+            {
+                Board.SetGrid(cell._X, cell._Y, symbol);
+                var won = Board.GetResault(m_toWin)._Completed;
+                Board.SetGrid(cell._X, cell._Y, Tile.TYPE_NONE);
+                return won;
+            }
+
+            private bool CanStillWin(int symbol)
+            {
+                var filled = new GameEngine();
+                filled.NewGrid(Board.m_Grid.GetLength(0), Board.m_Grid.GetLength(1));
+                foreach (var tile in Board.GetAllTiles())
+                {
+                    filled.SetGrid(tile._X, tile._Y, tile._Type == Tile.TYPE_NONE ? symbol : tile._Type);
+                }
+                return filled.GetResault(m_toWin)._Completed;
+            }
+
+            public Tile NearCell(System.Random random)
+            {
+                var near = Board.GetEmptyTiles().Where(t => Board.m_usedTiles.Any(u => Math.Abs(u._X - t._X) < 2 && Math.Abs(u._Y - t._Y) < 2)).ToList();
+                var cells = near.Count > 0 ? near : Board.GetEmptyTiles();
+                return cells[random.Next(cells.Count)];
+            }
+        }
+    }
+}
