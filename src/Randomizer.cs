@@ -10,7 +10,7 @@ public class Randomizer
     private static readonly object m_lock = new object();
     private static Randomizer m_instance;
 
-    private readonly Dictionary<string, DateTime> m_lastSuccess = new Dictionary<string, DateTime>();
+    private readonly Dictionary<string, float> m_lastSuccess = new Dictionary<string, float>();
 
     private Randomizer()
     {
@@ -97,16 +97,16 @@ public class Randomizer
     }
 
     /// <summary>
-    /// True, and the key is stamped again, when seconds have passed since the key last succeeded
+    /// True, and the key is stamped again, when seconds (Time.realtimeSinceStartup) have passed since the key last succeeded
     /// (or it never did) and a roll falls under chance (0..1, 1 always)
     /// </summary>
     public bool SanceInTime(string key, float seconds, float chance)
     {
-        DateTime now = DateTime.UtcNow;
+        float now = UnityEngine.Time.realtimeSinceStartup;
         lock (m_lastSuccess)
         {
-            DateTime last;
-            if (m_lastSuccess.TryGetValue(key, out last) && (now - last).TotalSeconds < seconds)
+            float last;
+            if (m_lastSuccess.TryGetValue(key, out last) && now - last < seconds)
             {
                 return false;
             }

@@ -465,6 +465,7 @@ namespace Assets.Main.src.app.components
                 Log.Debug("Showing AppLovin video");
                 AppLovin.ShowRewardedInterstitial();
                 AppLovin.LoadRewardedInterstitial();
+                AdsSignalDispatcher._TriggerReward = true;
                 return true;
             }
         }
