@@ -1,6 +1,7 @@
-// Stand-in for Unity's WWW: a real HTTP GET through HttpClient (which honours the http_proxy setting); a
-// coroutine that yields it resumes when the request ends; with no network it ends with an error.
+// Stand-in for Unity's WWW: a real HTTP GET through HttpClient, through the proxy that the http_proxy setting
+// names; a coroutine that yields it resumes when the request ends; with no network it ends with an error.
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -8,12 +9,22 @@ namespace UnityEngine
 {
     public class WWW : CustomYieldInstruction, IDisposable
     {
-        private static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
+        private static HttpClient s_Client;
+        private static string s_Proxy;
         private readonly Task<string> m_Request;
 
         public WWW(string url)
         {
             this.url = url;
+            // HttpClient reads http_proxy once per process; a setting changed since (a test sets it) gets a new client.
+            var proxy = Environment.GetEnvironmentVariable("http_proxy");
+            if (s_Client == null || proxy != s_Proxy)
+            {
+                s_Proxy = proxy;
+                var handler = new HttpClientHandler();
+                if (!string.IsNullOrEmpty(proxy)) handler.Proxy = new WebProxy(proxy);
+                s_Client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(15) };
+            }
             m_Request = s_Client.GetStringAsync(url);
         }
 
