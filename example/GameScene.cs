@@ -25,6 +25,7 @@ namespace Example
         public static void Build(bool logging)
         {
             RegisterPrefabs();
+            BuildServices();
 
             var mainContext = NewRoot("MainContext");
             var context = mainContext.AddComponent<MainContext>();

@@ -54,6 +54,7 @@ public class GridScreen : BaseGridView
 
     protected override void ProcessAditionalParams(GameOverPopupParams gameOverParams, WIN win)
     {
+        gameOverParams._CanShowRateUs = true;
     }
 
     protected override void RefreshScoreText()

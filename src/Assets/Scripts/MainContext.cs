@@ -6,6 +6,8 @@ using Assets.Main.src.app.utils.timeoutManager;
 using Assets.Scripts.src.app.model;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.External_Assets.Utils.components;
+using Assets.NordeDor.Unity.Framework.MonoBehaviours;
+using Assets.Scripts.src.app;
 
 namespace Assets.Scripts
 {
@@ -44,6 +46,7 @@ namespace Assets.Scripts
             ).Value;
 
             AdsHelper.Instance.Init(adCompany);
+            ServerModel.Instance.Init(adCompany);
 
             AdsHelper.Instance.SetupAddPriorities(new List<AdUnit>()
             {
@@ -77,6 +80,21 @@ namespace Assets.Scripts
             }, 1);
 
             ScreenHolder.Instance.ShowScreen(ScreenIds.BaseAppScreen);
+
+            GameModel.Instance._GameState.SessionCounter++;
+            GameModel.Instance.Save();
+            CheckUpdateMediator.Init(GameModel.Instance._CheckUpdateState);
+            CheckUpdateMediator.Instance.TryToShoRewardFromUpdate();
+            ServerModel.Instance.CurrentServerConfigChanged.AddListener(() => CheckUpdate());
+            if (!CheckUpdate())
+            {
+                CrossPromoMediator.Instance.TryToShowOnSessionStart();
+            }
+        }
+
+        private bool CheckUpdate()
+        {
+            return CheckUpdateMediator.Instance.TryToShowUpdateUpdateVersionWindow(ServerModel.Instance.CurrentServerConfig.AppVersionRequired);
         }
 
         [Main.EditorAtributes.ShowAsButton("", "Clear")]

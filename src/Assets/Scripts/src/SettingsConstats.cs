@@ -39,7 +39,7 @@ namespace Assets.Scripts.src
     public const string ServerUrl = "http://config.example/tictactoe/serverConfigv2.php?v={0}&company={1}";
     public const string DEFAULT_SERVER_CONFIG = "{'Version':78,'AppVersionRequired':32,'ShowUpdateMessage':false,'UpdateMessage':'- minor bug fixes \n- added multiplayer','CrossPromoConfig':{'Enabled':false,'MaxImpressionOnSession':5,'MaxImpressionTotal':30,'ShowFromSession':10,'EnabledSessionStart':0.0,'EnabledSessionEnd':0.0,'EnabledInGame':0.0,'OverrideCrossPromoPackageName':'','Types':null},'AdsConfig':{'AppLovinInterestAdsOnOff':false,'FullscreenAdsTimeout':60,'ExitAddTimeout':10 , '_InterestsPriority': [{'_Network':'AdMob', '_Type':'PriorityInterest', '_Priority':1 }, {'_Network':'AppLovin', '_Type':'Interest', '_Priority':2 }, {'_Network':'UnityAds', '_Type':'Interest', '_Priority':3 }, {'_Network':'AdColony', '_Type':'Interest', '_Priority':4 }, {'_Network':'AdMob', '_Type':'Interest', '_Priority':5 }], '_RewardedVideoPriority':['AppLovin', 'AdColony', 'UnityAds','AdMob']}, 'MultiplayerConfig':{'EnableQuickGameMultiplayer':true, 'EnableHostGameMultiplayer':true, 'RewardForGameWon':5,'PenaltyForGameLose':2}}";
     public const string CouponServerUrl = "http://config.example/bubbla/coupons.php?k=";
-    public static int APP_VERSION = 10;
+    public static int APP_VERSION = 40;
 
     public const string StoreUrl = "https://play.google.com/store/apps/details?id=com.example.tictactoe.free.puzzle";
 

@@ -85,6 +85,7 @@ public class GameModel : MonoBehaviour {
         } catch (Exception) {
             _CrossPromoState = new CrossPromoVO();
         }
+        _CheckUpdateState = SimpleLocalStorage.GetOrNull<CheckUpdateVO>("CheckUpdateId") ?? _CheckUpdateState;
     }
 
     public void CheckStatistics() {

@@ -115,13 +115,13 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
 		};
 		public static readonly ScreenItem UpdateVersionPopup = new ScreenItem
 		{
-			_ScreenId = "Popup/VideoWatchedPopup",
+			_ScreenId = "Popup/UpdateVersionPopup",
 			_IsPopup = true,
 			_HideScreensUnder = true
 		};
 		public static readonly ScreenItem CrossPromoGamePopup = new ScreenItem
 		{
-			_ScreenId = "Popup/VideoWatchedPopup",
+			_ScreenId = "Popup/CrossPromoGamePopup",
 			_IsPopup = true,
 			_HideScreensUnder = true
 		};

@@ -519,6 +519,10 @@ namespace Assets.Scripts.src.app.screens.screen
             ProcessAditionalParams(gameOverParams, win);
 
             ShowScreen(gameOverParams);
+            if (!gameOverParams._CanShowRateUs || !RateUsMediator.Instance.TryShowRateDialog())
+            {
+                CrossPromoMediator.Instance.TryToShowInGame(false);
+            }
             GameModel.Instance.Save();
             m_firstGameOverWithOutUndo = false;
             GameModel.Instance._SessionLog._LevelsPlayed++;
