@@ -64,7 +64,7 @@ namespace Example
             {
                 Prefabs.Fill(root);
             }
-            screens._ScreenChangeCallbacks = new MonoCallback[0];
+            screens._ScreenChangeCallbacks = new[] { BuildMusicFader() };
             canvas.GetComponentInChildren<GridSpaceView>(true)._GridAnimator = null;
 
             foreach (var root in new[] { model, sprites, ads, showingAds, canvas, mainContext })
@@ -100,7 +100,7 @@ namespace Example
         private static void RegisterPrefabs()
         {
             Prefabs.Register("Prefabs/Tile", BuildTile);
-            Prefabs.Register(ScreenIds.BaseAppScreen._ScreenId, () => Screen<MainScreen>("MainScreen"));
+            Prefabs.Register(ScreenIds.BaseAppScreen._ScreenId, () => WithOptions(Screen<MainScreen>("MainScreen")));
             Prefabs.Register(ScreenIds.GridSelectionScreen._ScreenId, () => Screen<GridSelectionScreen>("GridSelectionScreen"));
             Prefabs.Register(ScreenIds.DifficultySelectionScreen._ScreenId, () => Screen<DifficultySelectionScreen>("DifficultySelectionScreen"));
             Prefabs.Register(ScreenIds.GridScreen._ScreenId, () => GridScreen<GridScreen>("GridScreen"));
@@ -108,6 +108,8 @@ namespace Example
             Prefabs.Register(ScreenIds.GameOverPopup._ScreenId, () => Screen<GameOverPopupView>("GameOverPopup"));
             Prefabs.Register(ScreenIds.ExitGamePopup._ScreenId, () => Screen<ExitGamePopup>("ExitGamePopup"));
             Prefabs.Register(ScreenIds.TutorialPopup._ScreenId, () => Screen<TutorialPopup>("TutorialPopup"));
+            RegisterShop();
+            RegisterCampaign();
         }
 
         private static GameObject Screen<T>(string name) where T : Component

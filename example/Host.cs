@@ -50,7 +50,8 @@ namespace Example
             return !Application.QuitRequested;
         }
 
-        /// <summary>What a button's persistent onClick does: call the public method on the active component.</summary>
+        /// <summary>What a button's persistent onClick does: call the public method on the active component (an object
+        /// argument is named: the component of that type on the named object under it).</summary>
         private static void Click(string target, string argument)
         {
             var dot = target.LastIndexOf('.');
@@ -70,7 +71,10 @@ namespace Example
                 Console.WriteLine("no public " + typeName + "." + methodName + (argument == null ? "()" : "(arg)"));
                 return;
             }
-            var args = argument == null ? null : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+            var type = argument == null ? null : method.GetParameters()[0].ParameterType;
+            var args = argument == null ? null : new object[] { typeof(Component).IsAssignableFrom(type)
+                ? component.gameObject.GetComponentsInChildren(type, true).FirstOrDefault(c => c.name == argument)
+                : Convert.ChangeType(argument, type, CultureInfo.InvariantCulture) };
             EngineLoop.Invoke(() => method.Invoke(component, args));
         }
 

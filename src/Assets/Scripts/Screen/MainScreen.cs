@@ -30,5 +30,10 @@ namespace Assets.Scripts.Screen
             
             ScreenHolder.Instance.FadeScreen(ScreenIds.GridSelectionScreen, ScreenIds.BaseAppScreen, GameType.SinglePlayer);
         }
+
+        public void CampaignClick()
+        {
+            ScreenHolder.Instance.FadeScreen(ScreenIds.NewCampaignScreen, ScreenIds.BaseAppScreen);
+        }
     }
 }

@@ -60,15 +60,16 @@ namespace Assets.Scripts.src.app.ui
                 return;
 
             Log.Debug("Level " + tableLevel._Id + " Clicked");
+            GameModel.Instance._GameState._TicTacToeGameState._PlayLevel = new TicTacToeGameLevelSetup()
+            {
+                _AiPlay = true,
+                _Mission = _MisionId,
+                _LevelDefinition = tableLevel._LevelDefinition,
+                _Position = tableLevel.transform.localPosition
+            };
             if (_CallBackHolder != null && !string.IsNullOrEmpty(_CallbackMethod)) {
                 Log.Debug("Send callback");
-                _CallBackHolder.SendMessage(_CallbackMethod, new TicTacToeGameLevelSetup()
-                {
-                    _AiPlay = true,
-                    _Mission = _MisionId,
-                    _LevelDefinition = tableLevel._LevelDefinition,
-                    _Position = tableLevel.transform.localPosition
-                }, SendMessageOptions.DontRequireReceiver);
+                _CallBackHolder.SendMessage(_CallbackMethod, GameModel.Instance._GameState._TicTacToeGameState._PlayLevel, SendMessageOptions.DontRequireReceiver);
             }
         }
 

@@ -95,6 +95,8 @@ namespace Assets.Scripts.src.app.screens.screen.ShopScreen
                             ps.Emit(35);
                             TimeManager.Instance.CreateTimer(GameConstants.DAILY_BONUS_TIMER_KEY, GameConstants.DAILY_BONUS_TIMER_VALUE);
                             BOOST_ADD_SIGNAL.Dispatch(item._RewardPanel.transform, item._Reward._BonusType, item._Reward._Value);
+                            GameModel.Instance._GameState._TicTacToeGameState._Boosts[item._Reward._BonusType] += item._Reward._Value;
+                            GameModel.Instance.Save();
                         })
                 .AppendInterval(2)
                 .AppendCallback(
@@ -126,6 +128,11 @@ namespace Assets.Scripts.src.app.screens.screen.ShopScreen
                 _DailyBonusTimer.text = DateTimeHelper.FormatTimeIntervalCountDown(timer._ExpirateDateTime);
                 _DailyBonusProgressImmage.fillAmount = (float)TimeManager.GetTimerInfoExpireteTime(timer)/GameConstants.DAILY_BONUS_TIMER_VALUE;
             }
+        }
+
+        private void OnEnable()
+        {
+            Init();
         }
 
         public void Init()

@@ -17,6 +17,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Options
     {
       _AudioDisabled.gameObject.SetActive(!GameModel.Instance._GameState.IsSoundEnabled);
       _MusicDisabled.gameObject.SetActive(!GameModel.Instance._GameState.IsMusicEnabled);
+      SoundManager.MuteSFX(!GameModel.Instance._GameState.IsSoundEnabled);
+      SoundManager.MuteMusic(!GameModel.Instance._GameState.IsMusicEnabled);
     }
 
     public void OptionsClick()
@@ -44,6 +46,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Options
       }
 
       SoundManager.MuteSFX(!GameModel.Instance._GameState.IsSoundEnabled);
+      GameModel.Instance.Save();
     }
 
     public void MusicClick()
@@ -59,6 +62,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Options
           _MusicDisabled.gameObject.Deactivate();
       }
       SoundManager.MuteMusic(!GameModel.Instance._GameState.IsMusicEnabled);
+      GameModel.Instance.Save();
     }
     
   }
