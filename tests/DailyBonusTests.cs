@@ -43,6 +43,8 @@ namespace Tests
             Assert.False(panel._BonusAvaliable);
             Assert.False(panel._TriggerDailyBonusButton.gameObject.activeSelf);
             Assert.StartsWith("23:59:", panel._DailyBonusTimer.text);
+            TestGame.Run("back", "wait 1");
+            Assert.Equal(ScreenIds.BaseAppScreen._ScreenId, TestGame.Screen);
         }
 
         /// <summary>The shop as a boost button whose boost has run out opens it.</summary>

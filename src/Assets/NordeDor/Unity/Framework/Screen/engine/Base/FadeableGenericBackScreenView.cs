@@ -27,6 +27,11 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine.Base
             }
         }
 
+        public override void Back()
+        {
+            NavigateBack();
+        }
+
         public void NavigateBack(ScreenItem def = null, params object[] initParams)
         {
 
