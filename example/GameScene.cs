@@ -44,7 +44,7 @@ namespace Example
             holder._ButtonIcons = Art("Play", "Settings", "Close");
             holder._MiscSprites = Art("InspectorClose", "ScorePoint");
 
-            var ads = NewRoot("Ads");
+            var ads = NewRoot("GameContext");
             ads.AddComponent<AdsSignalDispatcher>();
             var showingAds = NewRoot("ScreenShowingAds");
             showingAds.AddComponent<ScreenShowingAds>();

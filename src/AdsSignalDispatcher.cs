@@ -30,4 +30,12 @@ public class AdsSignalDispatcher : MonoBehaviour
             _TriggerReward = false;
         }
     }
+
+    void onAppLovinEventReceived(string ev)
+    {
+        if (ev.Contains("REWARDAPPROVEDINFO"))
+        {
+            _TriggerReward = true;
+        }
+    }
 }

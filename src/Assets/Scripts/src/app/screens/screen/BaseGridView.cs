@@ -444,7 +444,7 @@ namespace Assets.Scripts.src.app.screens.screen
                 m_gameResult = GameResult.Draw;
                 PreDrawGridResult(m_gameResult);
                 TimeoutSingleton.Add(2,
-                    () => { ShowGameOverScreen(WIN.DRAW); });
+                    () => { if (m_GameCompleted) ShowGameOverScreen(WIN.DRAW); });
             }
             else
             {
@@ -481,7 +481,7 @@ namespace Assets.Scripts.src.app.screens.screen
                     InGameCore.Instace._GridSpaceView.ShowLine(res._Tiles[0]._X, res._Tiles[0]._Y, res._Tiles[res._Tiles.Count - 1]._X, res._Tiles[res._Tiles.Count - 1]._Y, res._Tiles[0]._Type, true, m_winAnimationTime);
                     InGameCore.Instace._GameLogic._LastWinner = res._Tiles[0]._Type;
                     TimeoutSingleton.Add(1,
-                        () => { ShowGameOverScreen(res._Tiles[0]._Type == m_PlayerSymbol ? WIN.HUMAN : WIN.AI); });
+                        () => { if (m_GameCompleted) ShowGameOverScreen(res._Tiles[0]._Type == m_PlayerSymbol ? WIN.HUMAN : WIN.AI); });
                     return res._Tiles[0]._Type != m_PlayerSymbol;
                 }
                 InGameCore.Instace._GameLogic.NextTurn();
