@@ -64,7 +64,7 @@ namespace Example
             {
                 Prefabs.Fill(root);
             }
-            screens._ScreenChangeCallbacks = new MonoCallback[0];
+            screens._ScreenChangeCallbacks = AddOnBoarding(canvas);
             canvas.GetComponentInChildren<GridSpaceView>(true)._GridAnimator = null;
 
             foreach (var root in new[] { model, sprites, ads, showingAds, canvas, mainContext })
@@ -100,6 +100,7 @@ namespace Example
         private static void RegisterPrefabs()
         {
             Prefabs.Register("Prefabs/Tile", BuildTile);
+            RegisterBoostPrefabs();
             Prefabs.Register(ScreenIds.BaseAppScreen._ScreenId, () => Screen<MainScreen>("MainScreen"));
             Prefabs.Register(ScreenIds.GridSelectionScreen._ScreenId, () => Screen<GridSelectionScreen>("GridSelectionScreen"));
             Prefabs.Register(ScreenIds.DifficultySelectionScreen._ScreenId, () => Screen<DifficultySelectionScreen>("DifficultySelectionScreen"));
@@ -122,6 +123,7 @@ namespace Example
         {
             var screen = Screen<T>(name);
             screen.GetComponent<T>()._SelectorSymbol = Child(screen, "SelectorSymbol").AddComponent<TicTacToeSelectorSymbol>();
+            AddBoosts(screen.GetComponent<T>());
             return screen;
         }
 

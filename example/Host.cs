@@ -50,14 +50,18 @@ namespace Example
             return !Application.QuitRequested;
         }
 
-        /// <summary>What a button's persistent onClick does: call the public method on the active component.</summary>
+        /// <summary>What a button's persistent onClick does: call the public method on the active component
+        /// (Type#N: the Nth active one of that type, e.g. the second button of a panel).</summary>
         private static void Click(string target, string argument)
         {
             var dot = target.LastIndexOf('.');
             var typeName = target.Substring(0, dot);
             var methodName = target.Substring(dot + 1);
+            var hash = typeName.IndexOf('#');
+            var skip = hash < 0 ? 0 : int.Parse(typeName.Substring(hash + 1)) - 1;
+            typeName = hash < 0 ? typeName : typeName.Substring(0, hash);
             var component = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
-                .FirstOrDefault(c => c.isActiveAndEnabled && c.GetType().Name == typeName);
+                .Where(c => c.isActiveAndEnabled && c.GetType().Name == typeName).Skip(skip).FirstOrDefault();
             if (component == null)
             {
                 Console.WriteLine("no active " + typeName + " on screen");

@@ -1,6 +1,7 @@
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.screens.popup;
 using Assets.Scripts.src.app.screens.screen;
+using Assets.Scripts.src.app.ui.Boosts;
 using Assets.Scripts.src.game;
 using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
@@ -54,6 +55,28 @@ public class GridScreen : BaseGridView
 
     protected override void ProcessAditionalParams(GameOverPopupParams gameOverParams, WIN win)
     {
+    }
+
+    protected override UnityEngine.Events.UnityAction GetBoostAction(BoostType boost)
+    {
+        switch (boost)
+        {
+            case BoostType.Rewind:
+                return () =>
+                {
+                    _BoostsEffects.PlayEffect(BoostType.Rewind);
+                    _BoostsEffects.AnimateAffectedTiles(BoostType.Rewind, Rewind());
+                };
+            case BoostType.BlackOut:
+                return () =>
+                {
+                    _BoostsEffects.PlayEffect(BoostType.BlackOut);
+                    _BoostsEffects.AnimateAffectedTiles(BoostType.BlackOut, BlackOut());
+                };
+            case BoostType.Inspector:
+                return InspectorTurnOn;
+        }
+        return null;
     }
 
     protected override void RefreshScoreText()

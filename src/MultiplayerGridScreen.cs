@@ -181,6 +181,7 @@ public class MultiplayerGridScreen : BaseGridView
     Assets.Scripts.MainContext.Instance.GoogleAnalyticsV4.LogEvent("PlayWithHuman", "Grid:" + m_w + "x" + m_w, "Symbols: " + InGameCore.Instace._GameLogic._SymbolToWin, 0);
     _SelectorSymbol.SetPlayerSymbol(m_PlayerSymbol);
     _PlayerThumbnails.SetPlayer(GameModel.Instance._GameState._PlayerName, null);
+    FillBoosts();
   }
 
   protected override void FillBoosts()

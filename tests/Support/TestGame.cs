@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using Assets.Main.src.app.utils.timeoutManager;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
+using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.game;
 using DG.Tweening;
 using Example;
@@ -23,12 +24,14 @@ namespace Tests.Support
             return Path.Combine(Path.GetTempPath(), "ttt-tests", Guid.NewGuid().ToString("N"));
         }
 
-        /// <summary>A fresh start of the game (a new player unless dataFolder holds a save), on its main screen.</summary>
-        public static void Start(string dataFolder = null)
+        /// <summary>A fresh start of the game (a new player unless dataFolder holds a save), on its main screen;
+        /// past the onboarding unless onBoarding.</summary>
+        public static void Start(string dataFolder = null, bool onBoarding = false)
         {
             Reset();
             Application.persistentDataPath = dataFolder ?? NewDataFolder();
             GameScene.Build(false);
+            if (!onBoarding) GameModel.Instance._GameState._OnBoarding = false;
             EngineLoop.RunFor(1f, Host.FrameTime);
         }
 

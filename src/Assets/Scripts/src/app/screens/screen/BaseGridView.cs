@@ -608,6 +608,7 @@ namespace Assets.Scripts.src.app.screens.screen
             NewGame(true);
 
             SetPlayers();
+            FillBoosts();
         }
 
         protected virtual void SetPlayers()

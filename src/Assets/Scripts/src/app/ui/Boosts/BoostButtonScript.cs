@@ -51,6 +51,7 @@ namespace Assets.Scripts.src.app.ui.Boosts
                 _RemainingUses--;
                 _ButtonEvent();
                 GameModel.Instance._GameState._TicTacToeGameState._Boosts[_BoostType] = _RemainingUses;
+                GameModel.Instance.Save();
             }
             else
             {

@@ -46,6 +46,7 @@ namespace Assets.Scripts.src.app.ui.Boosts
                 button = Instantiate(_ButtonPrefab,
                                      this._BoostPanelContent.transform).GetComponent<BoostButtonScript>();
                 _Boosts.Add(button);
+                button._BoostType = boost;
             }
 
             button._RemainingUses = Assets.Scripts.src.app.model.GameModel.Instance._GameState._TicTacToeGameState._Boosts[boost];
@@ -54,6 +55,7 @@ namespace Assets.Scripts.src.app.ui.Boosts
             {
                 button._ButtonEvent = (boostActionMethod);
             }
+            button._ButtonConditionEvent = condition;
 
             return button.gameObject;
         }
