@@ -141,7 +141,7 @@ public class GameModel : MonoBehaviour {
         }
 
         // Remove levels that are now gone.
-        _GameState.LevelStats.RemoveAll(x => levels.All(y => y._LevelId != x._LevelId));
+        _GameState.LevelStats.RemoveAll(x => levels.Any() && levels.All(y => y._LevelId != x._LevelId));
         
 
         _GameState._TicTacToeGameState._MissionStats = LoadLevelsStats(GameSettings._TicTacToeMissionLevels, _GameState._TicTacToeGameState._MissionStats);
