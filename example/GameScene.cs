@@ -45,7 +45,7 @@ namespace Example
             holder._ButtonIcons = Art("Play", "Settings", "Close");
             holder._MiscSprites = Art("InspectorClose", "ScorePoint");
 
-            var ads = NewRoot("Ads");
+            var ads = NewRoot("GameContext");
             ads.AddComponent<AdsSignalDispatcher>();
             var showingAds = NewRoot("ScreenShowingAds");
             showingAds.AddComponent<ScreenShowingAds>();
@@ -65,7 +65,7 @@ namespace Example
             {
                 Prefabs.Fill(root);
             }
-            screens._ScreenChangeCallbacks = new[] { BuildMusicFader() };
+            screens._ScreenChangeCallbacks = new[] { BuildMusicFader(), AddOnBoarding(canvas) };
             canvas.GetComponentInChildren<GridSpaceView>(true)._GridAnimator = null;
 
             foreach (var root in new[] { model, sprites, ads, showingAds, canvas, mainContext })
@@ -102,6 +102,7 @@ namespace Example
         private static void RegisterPrefabs()
         {
             Prefabs.Register("Prefabs/Tile", BuildTile);
+            RegisterBoostPrefabs();
             Prefabs.Register(ScreenIds.BaseAppScreen._ScreenId, () => WithOptions(Screen<MainScreen>("MainScreen")));
             Prefabs.Register(ScreenIds.GridSelectionScreen._ScreenId, () => Screen<GridSelectionScreen>("GridSelectionScreen"));
             Prefabs.Register(ScreenIds.DifficultySelectionScreen._ScreenId, () => Screen<DifficultySelectionScreen>("DifficultySelectionScreen"));
@@ -126,6 +127,7 @@ namespace Example
         {
             var screen = Screen<T>(name);
             screen.GetComponent<T>()._SelectorSymbol = Child(screen, "SelectorSymbol").AddComponent<TicTacToeSelectorSymbol>();
+            AddBoosts(screen.GetComponent<T>());
             return screen;
         }
 

@@ -50,8 +50,9 @@ namespace Example
             return !Application.QuitRequested;
         }
 
-        /// <summary>What a button's persistent onClick does: call the public method on the active component (an object
-        /// argument is named: the component of that type on the named object under it).</summary>
+        /// <summary>What a button's persistent onClick does: call the public method on the active component ([Object/]Type,
+        /// Type#N for the Nth active one of that type; an object argument is named: the component of that type on the
+        /// named object under it).</summary>
         private static void Click(string target, string argument)
         {
             var dot = target.LastIndexOf('.');
@@ -60,8 +61,12 @@ namespace Example
             var slash = typeName.IndexOf('/');
             var objectName = slash < 0 ? null : typeName.Substring(0, slash);
             typeName = typeName.Substring(slash + 1);
+            var hash = typeName.IndexOf('#');
+            var skip = hash < 0 ? 0 : int.Parse(typeName.Substring(hash + 1)) - 1;
+            typeName = hash < 0 ? typeName : typeName.Substring(0, hash);
             var component = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
-                .FirstOrDefault(c => c.isActiveAndEnabled && c.GetType().Name == typeName && (objectName == null || c.name == objectName));
+                .Where(c => c.isActiveAndEnabled && c.GetType().Name == typeName && (objectName == null || c.name == objectName))
+                .Skip(skip).FirstOrDefault();
             if (component == null)
             {
                 Console.WriteLine("no active " + typeName + " on screen");
