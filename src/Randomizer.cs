@@ -7,7 +7,6 @@ using System.Collections.Generic;
 public class Randomizer
 {
     private static readonly System.Random m_random = new System.Random();
-    private static readonly object m_lock = new object();
     private static Randomizer m_instance;
 
     private readonly Dictionary<string, float> m_lastSuccess = new Dictionary<string, float>();
@@ -18,14 +17,11 @@ public class Randomizer
 
     public static Randomizer Instance()
     {
-        lock (m_lock)
+        if (m_instance == null)
         {
-            if (m_instance == null)
-            {
-                m_instance = new Randomizer();
-            }
-            return m_instance;
+            m_instance = new Randomizer();
         }
+        return m_instance;
     }
 
     /// <summary>
@@ -33,7 +29,7 @@ public class Randomizer
     /// </summary>
     public static bool Random(float percent)
     {
-        return NextDouble() * 100.0 < percent;
+        return m_random.NextDouble() * 100.0 < percent;
     }
 
     /// <summary>
@@ -41,19 +37,19 @@ public class Randomizer
     /// </summary>
     public static int RandomNumber()
     {
-        return Next(0, 101);
+        return m_random.Next(0, 101);
     }
 
     /// <summary>
-    /// A random element, or default when the list is null or empty
+    /// A random element, or default when the list is empty
     /// </summary>
     public static T RandomFromList<T>(List<T> list)
     {
-        if (list == null || list.Count == 0)
+        if (list.Count == 0)
         {
             return default(T);
         }
-        return list[Next(0, list.Count)];
+        return list[m_random.Next(list.Count)];
     }
 
     /// <summary>
@@ -62,7 +58,7 @@ public class Randomizer
     public static List<T> RandomFromList<T>(List<T> list, int count)
     {
         List<T> ret = new List<T>();
-        if (list == null || list.Count == 0 || count <= 0)
+        if (count <= 0)
         {
             return ret;
         }
@@ -70,7 +66,7 @@ public class Randomizer
         int take = Math.Min(count, pool.Count);
         for (int i = 0; i < take; i++)
         {
-            int j = Next(i, pool.Count);
+            int j = m_random.Next(i, pool.Count);
             T picked = pool[j];
             pool[j] = pool[i];
             pool[i] = picked;
@@ -80,7 +76,7 @@ public class Randomizer
     }
 
     /// <summary>
-    /// A random element, or default when the array is null or empty
+    /// A random element, or default when the array is null (a config with no types) or empty
     /// </summary>
     public static T RandomFromArray<T>(T[] array)
     {
@@ -88,7 +84,7 @@ public class Randomizer
         {
             return default(T);
         }
-        return array[Next(0, array.Length)];
+        return array[m_random.Next(array.Length)];
     }
 
     public static T RandomObject<T>(params T[] objects)
@@ -103,20 +99,17 @@ public class Randomizer
     public bool SanceInTime(string key, float seconds, float chance)
     {
         float now = UnityEngine.Time.realtimeSinceStartup;
-        lock (m_lastSuccess)
+        float last;
+        if (m_lastSuccess.TryGetValue(key, out last) && now - last < seconds)
         {
-            float last;
-            if (m_lastSuccess.TryGetValue(key, out last) && now - last < seconds)
-            {
-                return false;
-            }
-            if (NextDouble() >= chance)
-            {
-                return false;
-            }
-            m_lastSuccess[key] = now;
-            return true;
+            return false;
         }
+        if (m_random.NextDouble() >= chance)
+        {
+            return false;
+        }
+        m_lastSuccess[key] = now;
+        return true;
     }
 
     /// <summary>
@@ -124,25 +117,6 @@ public class Randomizer
     /// </summary>
     public void SanceInTimeRemove(string key)
     {
-        lock (m_lastSuccess)
-        {
-            m_lastSuccess.Remove(key);
-        }
-    }
-
-    private static int Next(int min, int max)
-    {
-        lock (m_random)
-        {
-            return m_random.Next(min, max);
-        }
-    }
-
-    private static double NextDouble()
-    {
-        lock (m_random)
-        {
-            return m_random.NextDouble();
-        }
+        m_lastSuccess.Remove(key);
     }
 }
