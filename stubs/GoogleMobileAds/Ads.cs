@@ -90,15 +90,6 @@ namespace GoogleMobileAds.Api
             AdEvents.Post(() =>
             {
                 m_Loading = false;
-                if (request == null)
-                {
-                    var failed = OnAdFailedToLoad;
-                    if (failed != null)
-                    {
-                        failed(this, new AdFailedToLoadEventArgs { Message = "Invalid request" });
-                    }
-                    return;
-                }
                 m_Loaded = true;
                 var handler = OnAdLoaded;
                 if (handler != null)
@@ -177,15 +168,6 @@ namespace GoogleMobileAds.Api
             AdEvents.Post(() =>
             {
                 m_Loading = false;
-                if (request == null || string.IsNullOrEmpty(adUnitId))
-                {
-                    var failed = OnAdFailedToLoad;
-                    if (failed != null)
-                    {
-                        failed(this, new AdFailedToLoadEventArgs { Message = "Invalid request" });
-                    }
-                    return;
-                }
                 m_AdUnitId = adUnitId;
                 m_Loaded = true;
                 var handler = OnAdLoaded;

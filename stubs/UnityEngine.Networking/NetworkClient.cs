@@ -19,16 +19,6 @@ namespace UnityEngine.Networking
 
         public void RegisterHandler(short msgType, NetworkMessageDelegate handler)
         {
-            if (msgType <= MsgType.InternalHighest)
-            {
-                Debug.LogError("RegisterHandler: Cannot replace system message handler " + msgType);
-                return;
-            }
-            if (handler == null)
-            {
-                Debug.LogError("RegisterHandler id:" + msgType + " handler is null");
-                return;
-            }
             m_Handlers[msgType] = handler;
         }
 

@@ -41,16 +41,6 @@ namespace UnityEngine.Networking
 
         public static void RegisterHandler(short msgType, NetworkMessageDelegate handler)
         {
-            if (msgType <= MsgType.InternalHighest)
-            {
-                Debug.LogError("RegisterHandler: Cannot replace system message handler " + msgType);
-                return;
-            }
-            if (handler == null)
-            {
-                Debug.LogError("RegisterHandler id:" + msgType + " handler is null");
-                return;
-            }
             s_Handlers[msgType] = handler;
         }
 
