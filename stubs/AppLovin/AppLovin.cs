@@ -3,8 +3,6 @@
 // in the next frame step: "LOADEDINTER", "DISPLAYEDINTER", "HIDDENINTER", "LOADEDREWARDED", "DISPLAYEDREWARDED",
 // "REWARDAPPROVEDINFO|<amount>|<currency>", "HIDDENREWARDED". Each Show writes one line to the log and the ad
 // closes at once; a shown ad must be preloaded again before its next Show.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class AppLovin
@@ -12,19 +10,12 @@ public static class AppLovin
     /// <summary>The method the plug-in calls on the listener GameObject.</summary>
     public const string EventMethod = "onAppLovinEventReceived";
 
-    private static readonly List<Action> s_Pending = new List<Action>();
-
     private static string s_SdkKey;
     private static string s_Listener;
     private static bool s_InterstitialLoading;
     private static bool s_InterstitialLoaded;
     private static bool s_RewardedLoading;
     private static bool s_RewardedLoaded;
-
-    static AppLovin()
-    {
-        EngineLoop.FrameSystems += Deliver;
-    }
 
     public static void InitializeSdk()
     {
@@ -48,7 +39,7 @@ public static class AppLovin
             return;
         }
         s_InterstitialLoading = true;
-        s_Pending.Add(() =>
+        EngineLoop.Post(() =>
         {
             s_InterstitialLoading = false;
             s_InterstitialLoaded = true;
@@ -70,8 +61,8 @@ public static class AppLovin
         }
         s_InterstitialLoaded = false;
         Debug.Log("[ads] AppLovin interstitial shown " + s_SdkKey);
-        s_Pending.Add(() => Send("DISPLAYEDINTER"));
-        s_Pending.Add(() => Send("HIDDENINTER"));
+        EngineLoop.Post(() => Send("DISPLAYEDINTER"));
+        EngineLoop.Post(() => Send("HIDDENINTER"));
     }
 
     public static void LoadRewardedInterstitial()
@@ -81,7 +72,7 @@ public static class AppLovin
             return;
         }
         s_RewardedLoading = true;
-        s_Pending.Add(() =>
+        EngineLoop.Post(() =>
         {
             s_RewardedLoading = false;
             s_RewardedLoaded = true;
@@ -103,9 +94,9 @@ public static class AppLovin
         }
         s_RewardedLoaded = false;
         Debug.Log("[ads] AppLovin rewarded video shown " + s_SdkKey);
-        s_Pending.Add(() => Send("DISPLAYEDREWARDED"));
-        s_Pending.Add(() => Send("REWARDAPPROVEDINFO|1|reward"));
-        s_Pending.Add(() => Send("HIDDENREWARDED"));
+        EngineLoop.Post(() => Send("DISPLAYEDREWARDED"));
+        EngineLoop.Post(() => Send("REWARDAPPROVEDINFO|1|reward"));
+        EngineLoop.Post(() => Send("HIDDENREWARDED"));
     }
 
     private static void Send(string adEvent)
@@ -118,20 +109,6 @@ public static class AppLovin
         if (listener != null)
         {
             listener.SendMessage(EventMethod, adEvent, SendMessageOptions.DontRequireReceiver);
-        }
-    }
-
-    private static void Deliver()
-    {
-        if (s_Pending.Count == 0)
-        {
-            return;
-        }
-        var due = s_Pending.ToArray();
-        s_Pending.Clear();
-        foreach (var callback in due)
-        {
-            EngineLoop.Invoke(callback);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace GoogleMobileAds.Api
                 return;
             }
             m_Loading = true;
-            AdEvents.Post(() =>
+            EngineLoop.Post(() =>
             {
                 m_Loading = false;
                 m_Loaded = true;
@@ -87,7 +87,7 @@ namespace GoogleMobileAds.Api
                 return;
             }
             m_Loading = true;
-            AdEvents.Post(() =>
+            EngineLoop.Post(() =>
             {
                 m_Loading = false;
                 m_Loaded = true;
@@ -113,7 +113,7 @@ namespace GoogleMobileAds.Api
             }
             m_Loaded = false;
             Debug.Log("[ads] AdMob interstitial shown " + m_AdUnitId);
-            AdEvents.Post(() =>
+            EngineLoop.Post(() =>
             {
                 var handler = OnAdClosed;
                 if (handler != null)
@@ -165,7 +165,7 @@ namespace GoogleMobileAds.Api
                 return;
             }
             m_Loading = true;
-            AdEvents.Post(() =>
+            EngineLoop.Post(() =>
             {
                 m_Loading = false;
                 m_AdUnitId = adUnitId;
@@ -192,7 +192,7 @@ namespace GoogleMobileAds.Api
             }
             m_Loaded = false;
             Debug.Log("[ads] AdMob rewarded video shown " + m_AdUnitId);
-            AdEvents.Post(() =>
+            EngineLoop.Post(() =>
             {
                 var rewarded = OnAdRewarded;
                 if (rewarded != null)
@@ -200,7 +200,7 @@ namespace GoogleMobileAds.Api
                     rewarded(this, new Reward { Type = "reward", Amount = 1 });
                 }
             });
-            AdEvents.Post(() =>
+            EngineLoop.Post(() =>
             {
                 var closed = OnAdClosed;
                 if (closed != null)

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player loop. The host calls Frame(dt) (or RunFor) and it does what Unity does each
-// frame: advance Time, call Start before a component's first Update, Update, resume coroutines, run registered
-// systems (tweens), LateUpdate, then carry out Destroy calls. It also calls Awake/OnEnable/OnDisable as objects
+// frame: advance Time, call Start before a component's first Update, Update, resume coroutines, run posted
+// callbacks and registered systems (tweens), LateUpdate, then carry out Destroy calls. It also calls Awake/OnEnable/OnDisable as objects
 // are created, activated and deactivated. An exception in a callback is logged and the loop goes on.
 using System;
 using System.Collections;
@@ -17,6 +17,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         private static readonly List<KeyValuePair<float, Object>> s_Destroys = new List<KeyValuePair<float, Object>>();
         private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        private static readonly List<Action> s_Posted = new List<Action>();
         private static int s_Suspended;
 
         internal static bool BuildingAssets;
@@ -44,6 +45,12 @@ namespace UnityEngine
                 if (c.IsReady()) c.Step();
             }
             s_Coroutines.RemoveAll(c => c.m_Done);
+            var posted = s_Posted.ToArray();
+            s_Posted.RemoveRange(0, posted.Length);
+            foreach (var callback in posted)
+            {
+                Invoke(callback);
+            }
             if (FrameSystems != null)
             {
                 foreach (Action system in FrameSystems.GetInvocationList())
@@ -84,6 +91,13 @@ namespace UnityEngine
             s_Coroutines.Clear();
             s_Destroys.Clear();
             Application.QuitRequested = false;
+        }
+
+        /// <summary>Runs a callback in the next frame step (how a plug-in's native side calls back later, never from
+        /// inside the call that caused it); an exception in it is logged.</summary>
+        public static void Post(Action callback)
+        {
+            s_Posted.Add(callback);
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)
