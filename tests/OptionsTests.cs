@@ -66,5 +66,17 @@ namespace Tests
                 LocalizationManager.CurrentLanguage = "English";
             }
         }
+
+        [Fact]
+        public void TheChosenLanguageIsKeptAfterARestart()
+        {
+            var folder = TestGame.NewDataFolder();
+            TestGame.Start(folder);
+            TestGame.Run("click LanguageSelect.Selectindex 6");
+            TestGame.Start(folder);
+            Assert.Equal("German", LocalizationManager.CurrentLanguage);
+            Assert.Equal(6, TestGame.Active<LanguageSelect>()._SelectDropdown.value);
+            Assert.Contains("Sprache", TestGame.Active<OptionsPanelScript>().GetComponentsInChildren<Text>().Select(t => t.text));
+        }
     }
 }

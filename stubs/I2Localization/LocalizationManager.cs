@@ -3,7 +3,8 @@
 // language (English first), then one row per term. It is read once, on first use. A term answers the current
 // language's cell, else the English cell, else its own key (the part after the last '/'). Parameters written
 // {[NAME]} are filled from the local managers on a given object and then from the global ParamManagers. Setting
-// CurrentLanguage to a language of the file switches every translation and re-localizes the Localize components.
+// CurrentLanguage to a language of the file switches every translation and re-localizes the Localize components;
+// the choice is kept in PlayerPrefs ("I2 Language") and is the language at the next start (English when none is kept).
 // The right-to-left glyph fix is not done: nothing here draws text, so translations stay in logical order.
 using System;
 using System.Collections.Generic;
@@ -17,6 +18,7 @@ namespace I2.Loc
     public static class LocalizationManager
     {
         private const string DefaultLanguage = "English";
+        private const string LanguageKey = "I2 Language";
 
         private static readonly string[] s_RightToLeftLanguages =
         {
@@ -62,6 +64,7 @@ namespace I2.Loc
                     return;
                 }
                 SelectLanguage(s_Languages, index);
+                PlayerPrefs.SetString(LanguageKey, s_CurrentLanguage);
                 if (s_ChangeCultureInfo)
                 {
                     SetCurrentCultureInfo();
@@ -308,7 +311,8 @@ namespace I2.Loc
                 // s_Languages is set last: once it is not null, everything else is ready.
                 s_Terms = terms;
                 s_EnglishIndex = Math.Max(0, languages.FindIndex(x => x == DefaultLanguage));
-                SelectLanguage(languages, s_EnglishIndex);
+                int stored = languages.IndexOf(PlayerPrefs.GetString(LanguageKey, DefaultLanguage));
+                SelectLanguage(languages, stored >= 0 ? stored : s_EnglishIndex);
                 s_Languages = languages;
             }
         }

@@ -40,6 +40,7 @@ namespace Tests.Support
         {
             EngineLoop.Reset();
             DOTween.KillAll();
+            typeof(I2.Loc.LocalizationManager).GetField("s_Languages", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var engine = typeof(TimeoutSingleton).GetField("m_Engine", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             ((System.Collections.IList)engine.GetType().GetField("m_Elements", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(engine)).Clear();
             foreach (var type in typeof(InGameCore).Assembly.GetTypes())

@@ -35,6 +35,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
 		{
             var options = CreateOptions();
             this._SelectDropdown.AddOptions (options);
+            OnEnable();
 		}
 
 		void OnEnable() 
