@@ -1,12 +1,10 @@
-// The campaign: its map screen (ScreenIds.NewCampaignScreen) and the grid a level is played on
-// (ScreenIds.CampaignGridScreen). Neither has a class of its own in the game. The map is the base screen class
-// with the panels it shows: the mission scroller, one mission (Mission1..) per mission of GameSettings with its
-// constellation and a level position per level (the levels, Level-1.., are instantiated from the level prefab),
-// the level popup and the particles that follow the constellation line. A level is played by GridScreen, which
-// takes the level's board, symbols to win, difficulty and reward as its init parameters.
+// The campaign: its map screen (ScreenIds.NewCampaignScreen, NewCampaingScreen) and the grid a level is played on
+// (ScreenIds.CampaignGridScreen, CampaignGridScreen). The map shows the mission scroller, one mission (Mission1..)
+// per mission of GameSettings with its constellation and a level position per level (the levels, Level-1.., are
+// instantiated from the level prefab), the level popup and the particles that follow the constellation line; each
+// mission sends its clicked level to the map screen's LevelClicked.
 using System.Linq;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
-using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using Assets.NordeDor.Unity.Framework.UI.ParticleEffects;
 using Assets.Scripts.src.app.screens.screen.NewCampaingScreen;
 using Assets.Scripts.src.app.ui;
@@ -22,12 +20,12 @@ namespace Example
         private static void RegisterCampaign()
         {
             Prefabs.Register(ScreenIds.NewCampaignScreen._ScreenId, BuildCampaignScreen);
-            Prefabs.Register(ScreenIds.CampaignGridScreen._ScreenId, () => GridScreen<GridScreen>("CampaignGridScreen"));
+            Prefabs.Register(ScreenIds.CampaignGridScreen._ScreenId, () => GridScreen<CampaignGridScreen>("CampaignGridScreen"));
         }
 
         private static GameObject BuildCampaignScreen()
         {
-            var screen = Screen<FadeableGenericBackScreenView>("NewCampaingScreen");
+            var screen = Screen<NewCampaingScreen>("NewCampaingScreen");
             var scroller = Child(screen, "Scroller");
             var missions = scroller.AddComponent<TicTacToeMissionScroller>();
             var level = BuildCampaignLevel();
@@ -39,6 +37,8 @@ namespace Example
                 view._MisionId = mission.Key._ID;
                 missions._ActiveMission = missions._ActiveMission ?? view;
                 view._LevelPrefab = level;
+                view._CallBackHolder = screen.transform;
+                view._CallbackMethod = "LevelClicked";
                 view._LevelsPanel = Child(missionObject, "Levels").transform;
                 view._LevelPositions = mission.Value.Select((l, i) => Child(missionObject, "Position" + (i + 1))).Select((p, i) =>
                 {
@@ -50,7 +50,9 @@ namespace Example
             var particles = Child(screen, "LineParticles");
             particles.tag = "LineParticles";
             particles.AddComponent<ParticlesLinesEffectScript>();
-            Child(screen, "LevelPopup").AddComponent<LevelPopupScript>().transform.localScale = Vector3.zero;
+            var popup = Child(screen, "LevelPopup").AddComponent<LevelPopupScript>();
+            popup.transform.localScale = Vector3.zero;
+            screen.GetComponent<NewCampaingScreen>()._LevelPopup = popup;
             return screen;
         }
 

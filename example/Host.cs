@@ -99,7 +99,8 @@ namespace Example
             grid.GetTileView(x, y).GetComponent<Button>().Press();
         }
 
-        /// <summary>The current screen, the open popups, the texts the top one shows and the board while a grid is shown.</summary>
+        /// <summary>The current screen, the open popups, the texts the top one shows (not those of a panel scaled to
+        /// nothing, such as a closed level popup) and the board while a grid is shown.</summary>
         public static string Describe()
         {
             var text = new StringBuilder();
@@ -116,7 +117,8 @@ namespace Example
             var top = holder.GetCurrentOpenedScreen();
             if (top != null && top._Screen != null)
             {
-                var labels = top._Screen.GetComponentsInChildren<Text>().Select(t => t.text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
+                var labels = top._Screen.GetComponentsInChildren<Text>().Where(t => t.GetComponentsInParent<Transform>().All(p => p.localScale.x > 0.01f))
+                    .Select(t => t.text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
                 if (labels.Any())
                 {
                     text.AppendLine("texts: " + string.Join(" | ", labels));
