@@ -17,7 +17,6 @@ namespace Assets.Scripts.src.app.screens.screen.NewCampaingScreen
             var levelStats = GameModel.Instance._GameState._TicTacToeGameState._MissionStats
                 .First(x => x._ID == level._Mission)._Levels.First(x => x.ID == level._LevelDefinition._LevelId);
 
-            _LevelPopup._Mission = level._Mission;
             _LevelPopup.SetDefinitions(level.GetLevelNumber(), level._LevelDefinition);
             _LevelPopup.SetWins(level._LevelDefinition._WinsRequired, levelStats._Completed);
             _LevelPopup.SetStars(levelStats._Stars);
