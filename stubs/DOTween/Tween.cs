@@ -228,6 +228,22 @@ namespace DG.Tweening
         {
             Debug.LogWarning("DOTween: From() is not supported by this kind of tween");
         }
+
+        /// <summary>Gives the target its value; false (the tween is killed) when the target or its field is gone.</summary>
+        protected bool Apply<T>(DOSetter<T> setter, T value)
+        {
+            if (IsTargetGone) return false;
+            try
+            {
+                setter(value);
+                return true;
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("DOTween: tween killed, its target or field is missing: " + e.Message);
+                return false;
+            }
+        }
     }
 
     /// <summary>A tweener that moves a value of type T from its start (read when the tween starts) to an end value.</summary>
@@ -301,17 +317,7 @@ namespace DG.Tweening
 
         private bool Set(T value)
         {
-            if (IsTargetGone) return false;
-            try
-            {
-                m_Setter(value);
-                return true;
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("DOTween: tween killed, its target or field is missing: " + e.Message);
-                return false;
-            }
+            return Apply(m_Setter, value);
         }
     }
 
@@ -399,16 +405,7 @@ namespace DG.Tweening
                 var t = segment <= 0f ? 1f : (distance - m_Lengths[i - 1]) / segment;
                 position = Vector3.LerpUnclamped(m_Points[i - 1], m_Points[i], t);
             }
-            try
-            {
-                m_Setter(position);
-                return true;
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("DOTween: tween killed, its target or field is missing: " + e.Message);
-                return false;
-            }
+            return Apply(m_Setter, position);
         }
     }
 
@@ -468,16 +465,7 @@ namespace DG.Tweening
             var i = Math.Min((int)scaled, segments - 1);
             var offset = Vector3.LerpUnclamped(m_Offsets[i], m_Offsets[i + 1], scaled - i);
             var value = m_Start + offset;
-            try
-            {
-                m_Setter(new Vector3(Snap(value.x, m_Snapping), Snap(value.y, m_Snapping), Snap(value.z, m_Snapping)));
-                return true;
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("DOTween: tween killed, its target or field is missing: " + e.Message);
-                return false;
-            }
+            return Apply(m_Setter, new Vector3(Snap(value.x, m_Snapping), Snap(value.y, m_Snapping), Snap(value.z, m_Snapping)));
         }
     }
 
