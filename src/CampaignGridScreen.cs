@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.src;
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.screens.screen;
+using Assets.Scripts.src.app.ui.Boosts;
 using Assets.Scripts.src.game;
 using Assets.Scripts.src.game.def;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
@@ -79,9 +81,10 @@ public class CampaignGridScreen : GridScreen
             }
         }
 
-        if (GameSettings._UnlockedBoostTypes.ContainsKey(state._PlayLevel.GetLevelNumber()))
+        List<BoostType> boosts;
+        if (GameSettings._UnlockedBoostTypes.TryGetValue(state._PlayLevel.GetLevelNumber(), out boosts))
         {
-            state._BoostTypesUnlocked.UnionWith(GameSettings._UnlockedBoostTypes[state._PlayLevel.GetLevelNumber()]);
+            state._BoostTypesUnlocked.UnionWith(boosts);
         }
     }
 }
