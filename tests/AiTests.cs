@@ -95,6 +95,27 @@ namespace Tests
             Assert.Equal(3, board._Moves[AI].Count);
         }
 
+        [Fact]
+        public void TheEngineCountsTheCirclesWhenItJudgesADraw()
+        {
+            TestGame.Start(); // the board passes read the symbols' logic from InGameCore
+            Assert.True(new AITutorial(Grid("XOX", "XOO", "OX.")).IsDraw(false));
+        }
+
+        private static GameEngine Grid(params string[] rows)
+        {
+            var board = new GameEngine();
+            board.NewGrid(rows[0].Length, rows.Length);
+            for (var y = 0; y < rows.Length; y++)
+            {
+                for (var x = 0; x < rows[y].Length; x++)
+                {
+                    if (rows[y][x] != '.') board.SetGrid(x, y, rows[y][x] == 'X' ? AI : PLAYER);
+                }
+            }
+            return board;
+        }
+
         /// <summary>One game on its own board, each AI move checked for legality; after it, the early draw is checked
         /// against the board (nobody can still win when every empty cell is given to one side).</summary>
         private class Match

@@ -89,6 +89,7 @@ namespace Assets.Scripts.src.game.ai
             var board = m_BoardByType[symbolType];
             board.Clear();
             BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CROSS], board);
+            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CIRCLE], board);
             BoardHelper.ExpandBoard(m_GameEngines.GetEmptyTiles(), board, symbolType, m_SymbolsToWin);
 
             var pos = board.GetPositionsByExpansionSumRandom();
