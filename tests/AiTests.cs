@@ -102,6 +102,22 @@ namespace Tests
             Assert.True(new AITutorial(Grid("XOX", "XOO", "OX.")).IsDraw(false));
         }
 
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        public void ARunWhoseFarEndIsBlockedAfterAGapIsWorthNothing(int axis)
+        {
+            // "X.XXO" along a row, a column and both diagonals, from the end measured first; five to win can't fit.
+            var board = new Board(5, 5);
+            Func<int, Position> cell = i => axis == 0 ? board[i, 0] : axis == 1 ? board[0, i] : axis == 2 ? board[i, 4 - i] : board[i, i];
+            for (var i = 0; i < 5; i++) cell(i)._Type = "X.XXO"[i] == 'X' ? AI : "X.XXO"[i] == 'O' ? PLAYER : Tile.TYPE_NONE;
+            var path = axis == 0 ? BoardHelper.GetHorizontal(board, AI, cell(2), 5) : axis == 1 ? BoardHelper.GetVertical(board, AI, cell(2), 5)
+                : axis == 2 ? BoardHelper.GetDiagonalOne(board, AI, cell(2), 5) : BoardHelper.GetDiagonalTwo(board, AI, cell(2), 5);
+            Assert.Equal(0, path._Value);
+        }
+
         private static GameEngine Grid(params string[] rows)
         {
             var board = new GameEngine();

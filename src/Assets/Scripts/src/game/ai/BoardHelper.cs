@@ -1127,10 +1127,10 @@ namespace Assets.Scripts.src.game.ai
                 // keeps its value.
                 if (endSymbolUpsite)
                 {
-                    // Starts one step toward +x/-y from the last entry of the list, carrying over
-                    // the empty cells already counted.
-                    x = path._Positions.Last()._X + 1;
-                    y = path._Positions.Last()._Y - 1;
+                    // Starts one step toward +x/-y from the run's +x/-y end, carrying over the
+                    // empty cells already counted.
+                    x = path._Positions.Max(p => p._X) + 1;
+                    y = path._Positions.Min(p => p._Y) - 1;
 
                     while (countToAdd < symbolsToWin - sumValue)
                     {
@@ -1163,7 +1163,7 @@ namespace Assets.Scripts.src.game.ai
         /// <summary>
         /// Same measurement as GetDiagonalOne on the axis where x and y rise together. After
         /// sorting by X, it extends toward -x/-y from the first entry and, only if that end is
-        /// blocked, toward +x/+y from the last entry.
+        /// blocked, toward +x/+y from the run's +x/+y end.
         /// </summary>
         public static Path GetDiagonalTwo(Board board, int playerSymbol,Position position, int symbolsToWin)
         {
@@ -1222,8 +1222,8 @@ namespace Assets.Scripts.src.game.ai
                 }
                 if (endSymbolUpsite)
                 {
-                    x = path._Positions.Last()._X + 1;
-                    y = path._Positions.Last()._Y + 1;
+                    x = path._Positions.Max(p => p._X) + 1;
+                    y = path._Positions.Max(p => p._Y) + 1;
                     
                     while (countToAdd<symbolsToWin - sumValue)
                     {
@@ -1313,10 +1313,10 @@ namespace Assets.Scripts.src.game.ai
                 }
                 if (enterEmptingToDownSide)
                 {
-                   // Pre-marks the +y end as blocked when the last entry sits on the top row and
+                   // Pre-marks the +y end as blocked when the run's +y end sits on the top row and
                    // room is still missing; the loop sets it too when it steps off the board.
-                   enderEmptyingToUpSide = path._Positions.Last()._Y + 1 >= board._H && countToAdd < sysmbolstoWin-sumValue;
-                    y = path._Positions.Last()._Y + 1;
+                   enderEmptyingToUpSide = path._Positions.Max(p => p._Y) + 1 >= board._H && countToAdd < sysmbolstoWin-sumValue;
+                    y = path._Positions.Max(p => p._Y) + 1;
                     while (countToAdd < sysmbolstoWin - sumValue)
                     {
                         if (y >= board._H || board[position._X, y]._Type == ReverseSymbol(playerSymbol))
@@ -1405,9 +1405,9 @@ namespace Assets.Scripts.src.game.ai
                 }
                 if (enterEmptingToRightSide)
                 {
-                    // Continues from just past the last entry of the list on the +x side, keeping
-                    // countToAdd from the first side.
-                    x = path._Positions.Last()._X + 1;
+                    // Continues from just past the run's +x end, keeping countToAdd from the first
+                    // side.
+                    x = path._Positions.Max(p => p._X) + 1;
                     
                     while (countToAdd < sysmbolstoWin - sumValue)
                     {
