@@ -118,6 +118,20 @@ namespace Tests
             Assert.Equal(0, path._Value);
         }
 
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void APercentRangeKeepsOnlyTheBestPositions(int query)
+        {
+            // Five positions valued 5 to 1: half the range keeps the two best, not the worst with them.
+            var board = new Board(5, 1);
+            for (var x = 0; x < 5; x++) board[x, 0]._SumExpandWaysAndCostSum = board[x, 0]._CostSum = 5 - x;
+            var kept = query == 0 ? board.GetSumExpandWaysAndCostSumAdvanced(0.5f) : query == 1 ? board.GetPositionsByCostSumAdvanced(0.5f)
+                : board.GetPositionsByLimitations(p => p._CostSum, 0.5f);
+            Assert.Equal(new[] { 0, 1 }, kept.Select(p => p._X));
+        }
+
         private static GameEngine Grid(params string[] rows)
         {
             var board = new GameEngine();

@@ -349,7 +349,7 @@ namespace Assets.Scripts.src.game.ai
                     int wyodrebnienieProcent = (int) ((list.Count - 1) * removeFromPercentRange);
 
                     //Rozpoczyna się wyżej
-                    list.RemoveRange(wyodrebnienieProcent, list.Count - wyodrebnienieProcent - 1); 
+                    list.RemoveRange(wyodrebnienieProcent, list.Count - wyodrebnienieProcent); 
 
                     if (list.Count == 0)
                     {
@@ -398,7 +398,7 @@ namespace Assets.Scripts.src.game.ai
                     int wyodrebnienieProcent = (int)((list.Count - 1) * removeFromPercentRange);
 
                     //Rozpoczyna się wyżej
-                    list.RemoveRange(wyodrebnienieProcent, list.Count - wyodrebnienieProcent - 1);
+                    list.RemoveRange(wyodrebnienieProcent, list.Count - wyodrebnienieProcent);
 
                     if (list.Count == 0)
                     {
@@ -456,7 +456,7 @@ namespace Assets.Scripts.src.game.ai
 
 
                     //Rozpoczyna się wyżej
-                    list.RemoveRange(wyodrebnienieProcent, list.Count -wyodrebnienieProcent - 1);
+                    list.RemoveRange(wyodrebnienieProcent, list.Count -wyodrebnienieProcent);
 
                     if (list.Count == 0)
                     {
