@@ -4,6 +4,7 @@ using System.Linq;
 using Assets.Main.src.app.utils.timeoutManager;
 using Assets.Scripts.src.game;
 using Assets.Scripts.src.game.ai;
+using Assets.Scripts.src.game.ai.Strategy;
 using Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -130,6 +131,21 @@ namespace Tests
             var kept = query == 0 ? board.GetSumExpandWaysAndCostSumAdvanced(0.5f) : query == 1 ? board.GetPositionsByCostSumAdvanced(0.5f)
                 : board.GetPositionsByLimitations(p => p._CostSum, 0.5f);
             Assert.Equal(new[] { 0, 1 }, kept.Select(p => p._X));
+        }
+
+        [Fact]
+        public void DefinitiveDefenceJudgesARowByTheRowThreshold()
+        {
+            // Five to win: a row threat counts from 28, a diagonal one from 34.6 (AIEngine's rates).
+            var oponent = new Board(5, 5);
+            oponent[2, 2]._ExpandHorizontalWays = 2;
+            oponent[2, 2]._CostHorizontal = 30;
+            var strategy = new DefinitiveDefendingAIStrategy();
+            strategy.UpdateDiagonalCriticalRates(22.97f, 34.62f);
+            strategy.UpdateVerticalCriticalRates(18, 28);
+            strategy.UpdateBoards(new Board(5, 5), oponent);
+            Assert.Same(oponent[2, 2], strategy.GetMove());
+            Assert.Same(oponent[2, 2], Assert.Single(strategy.GetMoves()));
         }
 
         private static GameEngine Grid(params string[] rows)

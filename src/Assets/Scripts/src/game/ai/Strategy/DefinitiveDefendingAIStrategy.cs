@@ -6,7 +6,7 @@ namespace Assets.Scripts.src.game.ai.Strategy {
             var ciritcalOponentDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate,
                 m_CriticalBlockedDiagonalRate);
             var ciritcalOponentVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate,
-                m_CriticalBlockedDiagonalRate);
+                m_CriticalBlockedPerpendicularlRate);
             if (ciritcalOponentDiag.Count > 0) {
                 Log.Debug("ciritcalOponentDiag DIAG");
                 return Randomizer.RandomFromList(ciritcalOponentDiag);
@@ -24,7 +24,7 @@ namespace Assets.Scripts.src.game.ai.Strategy {
             var ciritcalOponentDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate,
                 m_CriticalBlockedDiagonalRate);
             var ciritcalOponentVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate,
-                m_CriticalBlockedDiagonalRate);
+                m_CriticalBlockedPerpendicularlRate);
             if (ciritcalOponentDiag.Count > 0) {
                 Log.Debug("ciritcalOponentDiag DIAG");
                 list.AddRange(ciritcalOponentDiag);
