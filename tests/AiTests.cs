@@ -5,6 +5,7 @@ using Assets.Main.src.app.utils.timeoutManager;
 using Assets.Scripts.src.game;
 using Assets.Scripts.src.game.ai;
 using Assets.Scripts.src.game.ai.Strategy;
+using Assets.Scripts.src.game.ai.Strategy.MinMax;
 using Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -146,6 +147,30 @@ namespace Tests
             strategy.UpdateBoards(new Board(5, 5), oponent);
             Assert.Same(oponent[2, 2], strategy.GetMove());
             Assert.Same(oponent[2, 2], Assert.Single(strategy.GetMoves()));
+        }
+
+        [Fact]
+        public void AMinMaxNodeRatesItsChildrenWithTheSymbolsToWin()
+        {
+            TestGame.Start(); // the board passes read the symbols' logic from InGameCore
+            var game = Grid("X..", ".O.", "...");
+            var boards = new[] { AI, PLAYER }.Select(symbol =>
+            {
+                var board = new Board(3, 3);
+                BoardHelper.SetTiles(game.GetAllTiles(), board);
+                BoardHelper.SumBoard(symbol, board, game._Moves[symbol], 3);
+                BoardHelper.ExpandBoard(game.GetEmptyTiles(), board, symbol, 3);
+                return board;
+            }).ToList();
+            var node = new Node { _PlayerBoardState = boards[0], _OponentBoardState = boards[1] };
+            var children = node.GetChildren(true, AI, 2, 3);
+            Assert.NotEmpty(children);
+            foreach (var child in children)
+            {
+                var expected = BaseChildSpecifiacationMethod.ProcessPosition(node, true, AI, 3, child._Move);
+                Assert.Equal(expected._PlayerBoardState.States.Cast<Position>().Select(p => p._SumExpandWaysAndCostSum),
+                    child._PlayerBoardState.States.Cast<Position>().Select(p => p._SumExpandWaysAndCostSum));
+            }
         }
 
         private static GameEngine Grid(params string[] rows)

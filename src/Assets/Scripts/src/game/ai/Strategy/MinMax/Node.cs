@@ -35,7 +35,7 @@ namespace Assets.Scripts.src.game.ai.Strategy.MinMax
             _Children = new List<Node>();
         }
 
-        public List<Node> GetChildren(bool playerTurn, int playerType, int depth)
+        public List<Node> GetChildren(bool playerTurn, int playerType, int depth, int symbolsToWin)
         {
             if (!_Children.Any())
             {
@@ -72,14 +72,14 @@ namespace Assets.Scripts.src.game.ai.Strategy.MinMax
 
                     playerBoardClone.Clear();
                     BoardHelper.SetTiles(allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), playerBoardClone);
-                    BoardHelper.SumBoard(player, playerBoardClone, allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == (player)).ToList(), depth);
-                    BoardHelper.ExpandBoard(playerBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), playerBoardClone, player, depth);
+                    BoardHelper.SumBoard(player, playerBoardClone, allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == (player)).ToList(), symbolsToWin);
+                    BoardHelper.ExpandBoard(playerBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), playerBoardClone, player, symbolsToWin);
 
 
                     oponentBoardClone.Clear();
                     BoardHelper.SetTiles(allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), oponentBoardClone);
-                    BoardHelper.SumBoard(oponent, oponentBoardClone, allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == oponent).ToList(), depth);
-                    BoardHelper.ExpandBoard(oponentBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), oponentBoardClone, oponent, depth);
+                    BoardHelper.SumBoard(oponent, oponentBoardClone, allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == oponent).ToList(), symbolsToWin);
+                    BoardHelper.ExpandBoard(oponentBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), oponentBoardClone, oponent, symbolsToWin);
 
                     Node node = new Node
                     {
@@ -122,7 +122,7 @@ namespace Assets.Scripts.src.game.ai.Strategy.MinMax
             {
                 foreach (var child in _Children)
                 {
-                    returner.Append(child.Visualize("         ", depth--));
+                    returner.Append(child.Visualize("         ", depth - 1));
                 }
             }
 
@@ -142,7 +142,7 @@ namespace Assets.Scripts.src.game.ai.Strategy.MinMax
             {
                 foreach (var child in _Children)
                 {
-                    returner.Append(child.Visualize("         " + before, depth--));
+                    returner.Append(child.Visualize("         " + before, depth - 1));
                 }
             }
 
