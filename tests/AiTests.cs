@@ -9,6 +9,7 @@ using Assets.Scripts.src.game.ai.Strategy.MinMax;
 using Tests.Support;
 using UnityEngine;
 using Xunit;
+using TaldaDor = Assets.Scripts.src.game.ai.TaldaDor;
 
 namespace Tests
 {
@@ -171,6 +172,27 @@ namespace Tests
                 Assert.Equal(expected._PlayerBoardState.States.Cast<Position>().Select(p => p._SumExpandWaysAndCostSum),
                     child._PlayerBoardState.States.Cast<Position>().Select(p => p._SumExpandWaysAndCostSum));
             }
+        }
+
+        [Fact]
+        public void TheLineEnginesBoardKeepsItsTilesThroughUndoCloneAndCopy()
+        {
+            var type = typeof(AIEngine).Assembly.GetType("Assets.Scripts.src.game.ai.TaldaDor.Board");
+            Func<object, string, object[], object> call = (target, method, args) =>
+                type.GetMethod(method, args.Select(a => a.GetType()).ToArray()).Invoke(target, args);
+            Func<object, string, List<(int, int)>> cells = (target, list) =>
+                ((List<TaldaDor.Tile>)call(target, list, new object[0])).Select(t => (t.X, t.Y)).ToList();
+            var board = Activator.CreateInstance(type, 5, 5);
+            call(board, "Replace", new object[] { 2, 2, TaldaDor.Figure.AI });
+            Assert.NotEmpty(cells(board, "GetActiveTiles"));
+            Assert.Equal(cells(board, "GetActiveTiles"), cells(call(board, "Clone", new object[0]), "GetActiveTiles"));
+
+            var copy = call(board, "ReplaceCopy", new object[] { 0, 0, TaldaDor.Figure.player });
+            call(board, "Replace", new object[] { 0, 0, TaldaDor.Figure.player });
+            Assert.Equal(cells(board, "GetActiveTiles"), cells(copy, "GetActiveTiles"));
+
+            call(board, "Replace", new object[] { 0, 0, TaldaDor.Figure.empty });
+            Assert.Equal(24, cells(board, "GetEmptyTiles").Count);
         }
 
         private static GameEngine Grid(params string[] rows)

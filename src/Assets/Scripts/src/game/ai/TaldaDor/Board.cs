@@ -46,6 +46,10 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
                 emptyTiles.Remove(toReplace);
                 activeTiles.Remove(toReplace);                
             }          
+            else
+            {
+                emptyTiles.Add(toReplace);
+            }
 
             //doplneni aktivnich
             for (int i = 1; i < 3; i++)
@@ -70,7 +74,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
         public Board ReplaceCopy(int x, int y, Figure figure)
         {
             Board board = Clone();
-            board.SetTile(new Tile(x, y, figure));
+            board.Replace(x, y, figure);
             return board;
         }
 
@@ -89,6 +93,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
                     clone.SetTile(board[i, j].Clone());                    
                 }
             }
+            clone.activeTiles = activeTiles.Select(t => clone[t.Position]).ToList();
 
             return clone;
         }
