@@ -55,7 +55,8 @@ namespace Assets.Scripts.src.game.ai {
                 _ExpandVerticalWays = _ExpandVerticalWays,
                 _ExpandHorizontalWays = _ExpandHorizontalWays,
                 _ExpandWaysTotal = _ExpandWaysTotal,
-                _SumExpandWaysAndCostSum = _SumExpandWaysAndCostSum
+                _SumExpandWaysAndCostSum = _SumExpandWaysAndCostSum,
+                _WinningPosition = _WinningPosition
             };
         }
 

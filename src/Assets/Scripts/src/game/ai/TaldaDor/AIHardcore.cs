@@ -64,7 +64,8 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             if (forks.Count > 0 && Randomizer.Random(50))
             {
                 fuckup = Randomizer.Random(FuckUpProb) && Fuckable();
-                return forks.Random().Position;
+                if (!fuckup)
+                    return forks.Random().Position;
             }
             if (Randomizer.Random(50) || fuckup)
             {

@@ -73,7 +73,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             if (SymbolsToWin == 4)
             {
                 FuckUpProbCrit = endCrit;
-                FuckUpProbWin = endCrit;
+                FuckUpProbWin = endWin;
             }
             if ((float)counter > Width * 1.1666666f - 5.8333335f)
             {

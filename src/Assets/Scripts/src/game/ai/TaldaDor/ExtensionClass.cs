@@ -11,7 +11,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             if (myList == null || myList.Count < 1)
                 return default(T);
 
-            return Randomizer.RandomFromList((List<T>)myList);
+            return Randomizer.RandomFromList(myList.ToList());
         }
     }
 }
