@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using Assets.External_Assets.Utils.components;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.utils.timeManager;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.Scripts.src.game.def;
 using Assets.Main.src.app.screens.popup;
+using strange.extensions.signal.impl;
 using Tests.Support;
 using Xunit;
 
@@ -68,6 +71,24 @@ namespace Tests
             Assert.InRange(TimeManager.GetTimerInfoExpireteTime(TimeManager.Instance.GetTimerInfo(GameConstants.UNDO_BUTTON_TIMER_KEY)), 415, 420);
             Assert.Equal(1, m_Log.Count("event VideoAdd VideoViewed"));
             Assert.Equal(ScreenIds.BaseAppScreen._ScreenId, TestGame.Top);
+        }
+
+        [Fact]
+        public void AnInterstitialShownFromTheRewardedListStillPaysTheReward()
+        {
+            TestGame.Start();
+            var ads = new AdsHelper();
+            ads.Init(Company.NordeDor);
+            ads.SetupAddPriorities(new List<AdUnit>(), new List<AdNetwork>());
+            TestGame.Run("wait 0.1");
+            var paid = 0;
+            var signal = new Signal();
+            signal.AddListener(() => paid++);
+
+            Assert.True(ads.ShowRewardedVideo(signal));
+            TestGame.Run("wait 0.1");
+            Assert.Equal(1, m_Log.Count("AdMob interstitial shown YOUR_ADMOB_INTERSTITIAL"));
+            Assert.Equal(1, paid);
         }
     }
 }

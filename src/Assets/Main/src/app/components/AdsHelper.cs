@@ -424,6 +424,10 @@ namespace Assets.Main.src.app.components
                 if (adShowed)
                 {
                     Log.Debug("Video chosen " + adUnit._AdNetwork + " " + adUnit._AdType);
+                    if (adUnit._AdType == AdType.Interest)
+                    {
+                        AdsSignalDispatcher._TriggerReward = true;
+                    }
                     break;
                 }
             }
@@ -520,7 +524,7 @@ namespace Assets.Main.src.app.components
                 Log.Debug("Admob Interest Show");
                 m_Priorityinterest.Show();
                 _PriorityAdMobInterestState._Visible = true;
-                m_lastIdSeen = AdsIds.GetAdId("Interest", m_company);
+                m_lastIdSeen = AdsIds.GetAdId("PriorityInterest", m_company);
                 return true;
             }
         }
