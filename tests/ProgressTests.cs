@@ -113,6 +113,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ABoostShowingPlusShowsItsCountAgainOnceItHasUsesBack()
+        {
+            Unlock(TestGame.NewDataFolder(), 0, 0, 1);
+            TestGame.StartSinglePlayer(3, 0);
+            var button = TestGame.Active<GridScreen>()._BoostPanel._Boosts[2];
+            Play(2);
+            TestGame.Run("click BoostButtonScript#3.ClickBoost", "wait 2");
+            Assert.Equal("+", button._BoostRemainingText.text);
+
+            TestGame.Run("click BoostButtonScript#3.ClickBoost", "wait 1", "back", "wait 1");
+            GameModel.Instance._GameState._TicTacToeGameState._Boosts[BoostType.BlackOut] = 2;
+            TestGame.StartSinglePlayer(3, 0);
+            Assert.Same(button, TestGame.Active<GridScreen>()._BoostPanel._Boosts[2]);
+            Assert.Equal("2", button._BoostRemainingText.text);
+        }
+
+        [Fact]
         public void InspectorMarksThePlayersWinningCellsFromTheAi()
         {
             Unlock(TestGame.NewDataFolder(), 0, 2, 0);

@@ -81,7 +81,7 @@ namespace Assets.Scripts.src.app.ui.Boosts
         private void Update()
         {
             int currentCount;
-            if (int.TryParse(_BoostRemainingText.text, out currentCount))
+            if (int.TryParse(_BoostRemainingText.text, out currentCount) || _BoostRemainingText.text == "+")
             {
                 if (currentCount != _RemainingUses)
                 {
