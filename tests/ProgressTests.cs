@@ -198,6 +198,7 @@ namespace Tests
             var state = GameModel.Instance._GameState;
             state.Experience = 120;
             state._Statistics._SingleplayerDifficultyRecord[Difficulty.Easy] = new WinRecordCollection { new WinRecord { _Board = new Vector2(3, 3), _Win = 4 } };
+            StatisticsHelper.SaveMultiplayerDifficultyStatistics(Difficulty.Hard, new Vector2(6, 6), 4, GameResult.Win);
             state.LevelStats.Add(new LevelStatsVO(3) { _Wins = 2, _Locked = false });
             state._TicTacToeGameState._Boosts[BoostType.BlackOut] = 5;
             state._TicTacToeGameState._MissionStats[1]._Levels[2]._IsLocked = false;
@@ -210,6 +211,7 @@ namespace Tests
             state = GameModel.Instance._GameState;
             Assert.Equal(120, state.Experience);
             Assert.Equal(4, state._Statistics._SingleplayerDifficultyRecord[Difficulty.Easy]._Wins);
+            Assert.Equal(1, state._Statistics._MultiplayerDifficultyRecord[Difficulty.Hard]._Wins);
             Assert.Equal(2, state.LevelStats.Single(x => x._LevelId == 3)._Wins);
             Assert.Equal(5, state._TicTacToeGameState._Boosts[BoostType.BlackOut]);
             Assert.False(state._TicTacToeGameState._MissionStats[1]._Levels[2]._IsLocked);

@@ -96,7 +96,9 @@ public class GameModel : MonoBehaviour {
 			if (_GameState._Statistics._SingleplayerDifficultyRecord == null) {
 				_GameState._Statistics._SingleplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
 			}
-			_GameState._Statistics._MultiplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
+			if (_GameState._Statistics._MultiplayerDifficultyRecord == null) {
+				_GameState._Statistics._MultiplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
+			}
         }
     }
 
