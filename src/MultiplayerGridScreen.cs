@@ -164,7 +164,7 @@ public class MultiplayerGridScreen : BaseGridView
     m_AISymbol = InGameCore.Instace._GameLogic.ReverseSymbol(m_PlayerSymbol);
     m_GameCompleted = false;
     m_w = (int)GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._BoardDimension.X();
-    m_h = (int)GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._BoardDimension.X();
+    m_h = (int)GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._BoardDimension.Y();
     m_symbolsToWin = GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._SymbolsToWin;
     InGameCore.Instace._GridSpaceView.SetAnimation(Assets.Scripts.src.game.view.GridAnimationType.StartFromRight);
     InGameCore.Instace._GridSpaceView.Clear();
@@ -178,7 +178,7 @@ public class MultiplayerGridScreen : BaseGridView
 
     _WinScorePanelScript._WinsScore.text = InGameCore.Instace._GameLogic._CircleWin + ":" + InGameCore.Instace._GameLogic._CrossWin;
 
-    Assets.Scripts.MainContext.Instance.GoogleAnalyticsV4.LogEvent("PlayWithHuman", "Grid:" + m_w + "x" + m_w, "Symbols: " + InGameCore.Instace._GameLogic._SymbolToWin, 0);
+    Assets.Scripts.MainContext.Instance.GoogleAnalyticsV4.LogEvent("PlayWithHuman", "Grid:" + m_w + "x" + m_h, "Symbols: " + InGameCore.Instace._GameLogic._SymbolToWin, 0);
     _SelectorSymbol.SetPlayerSymbol(m_PlayerSymbol);
     _PlayerThumbnails.SetPlayer(GameModel.Instance._GameState._PlayerName, null);
     FillBoosts();

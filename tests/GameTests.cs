@@ -1,7 +1,9 @@
 using System.Linq;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
+using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.app.screens.popup;
 using Assets.Scripts.src.game;
+using Assets.Scripts.src.game.def;
 using I2.Loc;
 using Tests.Support;
 using UnityEngine;
@@ -89,6 +91,21 @@ namespace Tests
             Assert.Equal(first, TestGame.Board()[0, 0]);
             TestGame.Run("wait 2.5");
             Assert.Equal(ScriptLocalization.GameResult.DRAW, TestGame.Active<GameOverPopupView>()._VictoryLabel.text);
+        }
+
+        [Fact]
+        public void TwoPlayerGridTakesItsWidthAndHeightFromALevelThatIsNotSquare()
+        {
+            TestGame.Start();
+            TestGame.Run("click MainScreen.MultiplayerClick", "wait 1");
+            GameModel.Instance._GameState._TicTacToeGameState._PlayLevel = new TicTacToeGameLevelSetup
+            {
+                _LevelDefinition = new LevelDefVO { _BoardDimension = new Vector2(4, 3), _SymbolsToWin = 3 }
+            };
+            TestGame.Run("click GridSelectionScreen.Proceed", "wait 2");
+
+            Assert.Equal(new[] { 4, 3 }, new[] { TestGame.Board().GetLength(0), TestGame.Board().GetLength(1) });
+            Assert.Equal(3, InGameCore.Instace._GameEngine.m_Grid.GetLength(1));
         }
 
         private static (int x, int y) FirstEmpty()
