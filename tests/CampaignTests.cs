@@ -6,6 +6,7 @@ using Assets.Scripts.src.app.screens.screen.NewCampaingScreen;
 using Assets.Scripts.src.app.ui.Boosts;
 using Assets.Scripts.src.app.screens.screen;
 using Assets.Scripts.src.app.ui;
+using Assets.Scripts.src.app.ui.scroller;
 using Assets.Scripts.src.game;
 using Assets.Scripts.src.game.ai;
 using Assets.Scripts.src.game.def;
@@ -115,6 +116,31 @@ namespace Tests
             Assert.Equal(BoostType.Rewind, TestGame.Active<BoostButtonScript>()._BoostType);
             TestGame.Run("click BoostButtonScript.ClickBoost", "wait 1");
             Assert.Equal(ScreenIds.ShopScreen._ScreenId, TestGame.Screen);
+        }
+
+        [Fact]
+        public void ScrollingTheMapTwoMissionsOnTurnsItsBackgroundTwoSteps()
+        {
+            TestGame.Start();
+            TestGame.Run("click MainScreen.CampaignClick", "wait 1");
+            var scroller = TestGame.Active<TicTacToeMissionScroller>();
+            scroller.OnIndexChanged(new Vector2(0, 2));
+            TestGame.Run("wait 3");
+            var step = 360f / GameSettings._TicTacToeMissionLevels.Count;
+            var off = ((scroller._ScrollBackground.transform.localEulerAngles.z + 2 * step) % 360f + 540f) % 360f - 180f;
+            Assert.InRange(off, -1.5f, 1.5f);
+        }
+
+        [Fact]
+        public void TheLevelListScrollsToTheSamePlaceEachTimeALevelIsSelected()
+        {
+            TestGame.Start();
+            var scroller = new GameObject("LevelList").AddComponent<ItemButtonuScroller>();
+            scroller.panel = new GameObject("Panel").AddComponent<RectTransform>();
+            scroller.SelectItem(2);
+            var first = scroller.panel.anchoredPosition;
+            scroller.SelectItem(2);
+            Assert.Equal(first, scroller.panel.anchoredPosition);
         }
 
         /// <summary>Lines up the symbol in the first column and lets the grid screen check the board, as after a move.</summary>

@@ -15,7 +15,7 @@ namespace Assets.Scripts.src.app.ui.scroller
 
         public int playerLevel = 1;
         public float _OffsetY;
-        private float m_startingPosition;
+        private float? m_startingPosition;
 
 
         void Start()
@@ -25,17 +25,17 @@ namespace Assets.Scripts.src.app.ui.scroller
         public void SelectItem(int level) 
         {
 
-            if (level > MAX_ITEMS)
+            if (level >= MAX_ITEMS)
             {
                 level = MAX_ITEMS - 1;
             }
-            if(m_startingPosition == 0)
+            if(m_startingPosition == null)
             {
                 m_startingPosition = panel.anchoredPosition.y;
             }
 
 
-            Vector2 newPosition = new Vector2(panel.anchoredPosition.x, (m_startingPosition ) + (level * GetHeight(level) + _OffsetY));
+            Vector2 newPosition = new Vector2(panel.anchoredPosition.x, (m_startingPosition.Value ) + (level * GetHeight(level) + _OffsetY));
 
             panel.anchoredPosition = newPosition;
            

@@ -105,11 +105,12 @@ namespace Assets.Scripts.src.app.ui.scroller
                 m_counter = Mathf.Lerp(m_counter, Mathf.Abs(m_speed) * m_rotatingStep, _BackgroundAnimationSpeed * Time.smoothDeltaTime);
                 Log.Debug("lerp " + m_counter);
 
-                _ScrollBackground.transform.localEulerAngles = new Vector3(0, 0, m_backgroundRotation) - (m_speed * new Vector3(0, 0, m_counter));
+                _ScrollBackground.transform.localEulerAngles = new Vector3(0, 0, m_backgroundRotation) - (Mathf.Sign(m_speed) * new Vector3(0, 0, m_counter));
                 Log.Debug("m_counter " + m_counter);
 
                 if (Mathf.Abs(m_speed) * m_rotatingStep - m_counter <= 1)
                 {
+                    _ScrollBackground.transform.localEulerAngles = new Vector3(0, 0, m_backgroundRotation - m_speed * m_rotatingStep);
                     m_BackgroundRotating = false;
                     m_counter = 0;
                 }
