@@ -4,6 +4,7 @@ using System.Linq;
 using Assets.Main.TicTacToeGlow.src.app.screens.popup.Options;
 using Assets.NordeDor.Unity.Framework.UI;
 using Assets.Scripts.src.app.model;
+using Assets.Scripts.src.app.ui;
 using I2.Loc;
 using Tests.Support;
 using UnityEngine;
@@ -77,6 +78,33 @@ namespace Tests
             Assert.Equal("German", LocalizationManager.CurrentLanguage);
             Assert.Equal(6, TestGame.Active<LanguageSelect>()._SelectDropdown.value);
             Assert.Contains("Sprache", TestGame.Active<OptionsPanelScript>().GetComponentsInChildren<Text>().Select(t => t.text));
+        }
+
+        [Fact]
+        public void ADropDownListGivenItsIndexBeforeItIsShownHoldsEachItemOnceAndOpensOnOneClick()
+        {
+            TestGame.Start();
+            var template = new GameObject("Item");
+            template.SetActive(false);
+            var item = template.AddComponent<DropDownItem>();
+            item._Text = template.AddComponent<Text>();
+            item._DropButton = template.AddComponent<Button>();
+            item._Mark = new GameObject("Mark");
+            var list = new GameObject("List");
+            list.SetActive(false);
+            var dropDown = list.AddComponent<DropDownList>();
+            dropDown._Items = new[] { "English", "Czech", "German" };
+            dropDown._ItemTemplate = item;
+            dropDown._Tittle = new GameObject("Title").AddComponent<Text>();
+            dropDown._HeadButton = new GameObject("Head").AddComponent<Button>();
+            dropDown.Body = new GameObject("Body");
+
+            dropDown.SelectIndex(1);
+            list.SetActive(true);
+            Assert.Equal(3, dropDown.Body.GetComponentsInChildren<DropDownItem>(true).Length);
+            Assert.Equal("Czech", dropDown._Tittle.text);
+            dropDown._HeadButton.Press();
+            Assert.True(dropDown.Body.activeSelf);
         }
     }
 }

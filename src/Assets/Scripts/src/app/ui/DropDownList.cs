@@ -95,7 +95,10 @@ namespace Assets.Scripts.src.app.ui
 
         void Awake()
         {
-            Init();
+            if (!m_initialised)
+            {
+                Init();
+            }
         }
 
         void Init()
