@@ -68,7 +68,9 @@ namespace Assets.Scripts.src.game
             }
             else if (tile._Type != Tile.TYPE_NONE && type != Tile.TYPE_NONE)
             {
+                _Moves[tile._Type].Remove(tile);
                 tile._Type = type;
+                _Moves[type].Add(tile);
             }
             else if (type == Tile.TYPE_NONE && tile._Type != Tile.TYPE_NONE)
             {
