@@ -196,8 +196,8 @@ namespace Assets.Scripts.src.game.view
 			}
 			if (setIndex == 3)
 			{
-				_SpriteCircle.m_Sprites = _O1;
-				_SpriteCircleFadeOut.m_Sprites = _O1r;
+				_SpriteCircle.m_Sprites = _O3;
+				_SpriteCircleFadeOut.m_Sprites = _O3r;
 			}
 
 			if (setIndex == 1)
@@ -338,7 +338,7 @@ namespace Assets.Scripts.src.game.view
 				}
 				else
 				{
-					_SpriteCircle.GotoAndPlay(_SpriteCross.m_Sprites.Length - 1);
+					_SpriteCircle.GotoAndPlay(_SpriteCircle.m_Sprites.Length - 1);
 				}
 			}
 
