@@ -48,6 +48,7 @@ namespace Assets.Scripts.src.app.screens.screen.Multiplayer
 			if (m_playerIcon)
 			{
 				_PlayerIcon.sprite = DynamicSpritesHolder._Instance.GetPlayerIcon (GameModel.Instance._GameState._PlayerIcon);
+				_IconSelected = GameModel.Instance._GameState._PlayerIcon;
 			
 				_PlayerIconDropdown.value = GameModel.Instance._GameState._PlayerIcon;
 				_PlayerIconDropdown.RefreshShownValue();

@@ -197,7 +197,7 @@ namespace Assets.Scripts.src.app.screens.screen.Multiplayer
 
 			if (netMessage._Message == BluetoothMessageType.HelloServer)
 			{
-				_MultiLabel.text += "Message recieved Connections " + NetworkServer.connections + "\n";
+				_MultiLabel.text += "Message recieved Connections " + NetworkServer.connections.Count + "\n";
 			}
 
 			if (netMessage._Message == BluetoothMessageType.Quit)
