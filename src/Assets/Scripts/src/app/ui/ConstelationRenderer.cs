@@ -174,7 +174,10 @@ namespace Assets.Scripts.src.app.ui
             {
                 m_AnimationSpeedAdjusted = _AnimationSpeed - 3;
             }
-            m_AnimationSpeedAdjusted = _AnimationSpeed;
+            else
+            {
+                m_AnimationSpeedAdjusted = _AnimationSpeed;
+            }
 
             m_AnimationSpeedAdjusted /= ScreenSizeHelper.GetCanvasScale().y;
         }

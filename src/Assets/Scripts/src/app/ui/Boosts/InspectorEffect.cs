@@ -63,6 +63,7 @@ namespace Assets.Scripts.src.app.ui.Boosts
                                                          move._Speed = 100f * ScreenSizeHelper.GetCanvasScale().y;
                                                          m_InspectorHighlightParticles.SetLookingDirection(gridCornerPoints[1] - gridCornerPoints[0]);
                                                          move.Reset();
+                                                         move.DIRECTION_CHANGE.RemoveAllListeners();
                                                          move.DIRECTION_CHANGE.AddListener((x) =>
                                                                                            {
                                                                                                m_InspectorHighlightParticles.SetLookingDirection(x);
