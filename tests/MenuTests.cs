@@ -6,6 +6,7 @@ using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.game.ai;
 using Tests.Support;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -95,6 +96,24 @@ namespace Tests
             TestGame.Start();
             TestGame.Run("click MainScreen.SingleplayerClick", "wait 1", "click GridSelectionScreen.SelectGrid 3", "wait 1", "back", "wait 1");
             Assert.Equal(ScreenIds.GridSelectionScreen._ScreenId, TestGame.Screen);
+        }
+
+        [Fact]
+        public void AScreenFadingOutDestroysOnlyTheBackgroundItRendered()
+        {
+            TestGame.Start();
+            var art = new Sprite();
+            var screen = new GameObject("Screen", typeof(Image)).AddComponent<ScreenView>();
+            screen._BackgroundImage.sprite = art;
+            screen.FadeOut();
+            new GameObject("Empty", typeof(Image)).AddComponent<ScreenView>().FadeOut();
+            screen.RenderBackground();
+            var shot = screen._BackgroundImage.sprite;
+            screen.FadeOut();
+            TestGame.Run("wait 0.1");
+            screen.FadeOut();
+            Assert.True(art && art.texture);
+            Assert.False(shot || shot.texture);
         }
     }
 }

@@ -67,7 +67,8 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
 
         public virtual void FadeOut()
         {
-            if (_BackgroundImage != null)
+            // Only the screenshot that RenderBackground put on the image is the screen's own to destroy.
+            if (_BackgroundImage != null && m_ShaderedMaterial != null && _BackgroundImage.sprite != null)
             {
                 Destroy(_BackgroundImage.sprite.texture);
                 Destroy(_BackgroundImage.sprite);
