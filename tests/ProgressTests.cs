@@ -229,6 +229,21 @@ namespace Tests
             Assert.False(TimeManager.Instance.IsExist(GameConstants.UNDO_BUTTON_TIMER_KEY));
         }
 
+        [Fact]
+        public void ABoostCountdownStoppedWhileItsPanelIsHiddenStaysStoppedWhenThePanelShowsAgain()
+        {
+            TestGame.Start();
+            TestGame.StartSinglePlayer(3, 0);
+            var panel = TestGame.Active<GridScreen>()._BoostPanel;
+            var finished = false;
+            panel.SetCountdown(5, () => finished = true);
+            panel.gameObject.SetActive(false);
+            panel.StopCountdown();
+            panel.gameObject.SetActive(true);
+            TestGame.Run("wait 1");
+            Assert.False(finished);
+        }
+
         /// <summary>Starts on folder a player who has unlocked the three boosts and owns these counts.</summary>
         private static void Unlock(string folder, int rewind, int inspector, int blackOut)
         {

@@ -24,6 +24,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
         public void TimerStop()
         {
             m_running = false;
+            m_Paused = false;
             m_time = new TimeSpan(0);
         }
 
@@ -42,7 +43,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
             {
                 m_finishDateTime = DateTime.UtcNow.Add(m_time);
                 m_running = true;
-                
+                m_Paused = false;
             }
         }
 
