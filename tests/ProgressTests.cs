@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Assets.DORDELIX;
 using Assets.Main.src.app.utils.timeManager;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.UI.ParticleEffects;
@@ -242,6 +243,25 @@ namespace Tests
             panel.gameObject.SetActive(true);
             TestGame.Run("wait 1");
             Assert.False(finished);
+        }
+
+        // The boost and tile effects' animated components, on plain objects.
+        [Fact]
+        public void APathThatStartsAtItsLastPointSnapsThereAndEnds()
+        {
+            TestGame.Start();
+            var mover = new GameObject("Mover");
+            mover.SetActive(false);
+            var move = mover.AddComponent<PointsMove>();
+            move._Positions = new[] { Vector3.zero, new Vector3(100f, 0f), new Vector3(100f, 100f) }
+                .Select(p => new GameObject("Point") { transform = { position = p } }).ToArray();
+            move._FistPositionSet = true;
+            move._IndexStart = 2;
+            move._Speed = 100f;
+            mover.SetActive(true);
+            Assert.Equal(new Vector3(100f, 100f), mover.transform.position);
+            EngineLoop.RunFor(1f);
+            Assert.Equal(new Vector3(100f, 100f), mover.transform.position);
         }
 
         /// <summary>Starts on folder a player who has unlocked the three boosts and owns these counts.</summary>

@@ -35,12 +35,12 @@ namespace Assets.DORDELIX
 
 				m_Index = _IndexStart;
 				m_Finished = false;
-                m_TargetPoint = m_positions[0];
+                m_TargetPoint = m_positions[_IndexStart];
 				// With _FistPositionSet, the object snaps to the start point and heads for the
-				// point after it.
+				// point after it; from the last point Update2 ends the path or wraps it to point 0.
 				if(_FistPositionSet && m_positions.Count > 1){
 					m_Index = _IndexStart + 1;
-					m_TargetPoint = m_positions[m_Index];
+					m_TargetPoint = m_positions[Mathf.Min(m_Index, m_positions.Count - 1)];
 					transform.position = m_positions[_IndexStart];
 				}
 
@@ -73,7 +73,7 @@ namespace Assets.DORDELIX
 
 		protected override void Update2(){
 
-			if (m_Finished && !_Loop) {
+			if (m_Finished) {
 				return;
 			}
 
