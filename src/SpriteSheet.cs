@@ -130,7 +130,7 @@ public class SpriteSheet : UpdateInEditor
         {
             num = m_Sprites.Length - 1;
             m_Completed = true;
-            m_Filled = true;
+            m_Filled = !_EndFrameDisable;
             if (_EndFrameSetActiveFalse)
             {
                 gameObject.SetActive(false);

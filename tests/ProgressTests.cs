@@ -11,6 +11,7 @@ using Assets.Scripts.src.game.ai;
 using Assets.Scripts.src.game.def;
 using Tests.Support;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -246,6 +247,24 @@ namespace Tests
         }
 
         // The boost and tile effects' animated components, on plain objects.
+        [Fact]
+        public void ASpriteSheetThatClearsItsLastFramePlaysOnce()
+        {
+            TestGame.Start();
+            var image = new GameObject("Sheet", typeof(Image)).GetComponent<Image>();
+            var sheet = image.gameObject.AddComponent<SpriteSheet>();
+            sheet.m_Sprites = new[] { new Sprite(), new Sprite(), new Sprite() };
+            sheet._Loop = false;
+            sheet._EndFrameDisable = true;
+            sheet.GotoAndPlay(0);
+            EngineLoop.RunFor(0.2f);
+            for (var frame = 0; frame < 30; frame++)
+            {
+                EngineLoop.Frame(1f / 30f);
+                Assert.Null(image.sprite);
+            }
+        }
+
         [Fact]
         public void APathThatStartsAtItsLastPointSnapsThereAndEnds()
         {
