@@ -1,6 +1,7 @@
 using Assets.External_Assets.Utils.components;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.utils.timeManager;
+using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.Scripts.src.app.model;
 using Assets.Scripts.src.game.ai;
@@ -114,6 +115,17 @@ namespace Tests
             screen.FadeOut();
             Assert.True(art && art.texture);
             Assert.False(shot || shot.texture);
+        }
+
+        [Fact]
+        public void AScenePersistentObjectLoadedAgainKeepsOneCopy()
+        {
+            TestGame.Start();
+            var first = new GameObject("Persistent").AddComponent<ScenePersistenObject>();
+            var second = new GameObject("Persistent").AddComponent<ScenePersistenObject>();
+            TestGame.Run("wait 0.1");
+            Assert.Same(first, ScenePersistenObject._Instance);
+            Assert.False(second.gameObject);
         }
     }
 }

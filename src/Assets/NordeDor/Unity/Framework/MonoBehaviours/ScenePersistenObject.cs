@@ -8,6 +8,11 @@ namespace Assets.NordeDor.Unity.Framework.MonoBehaviours
 
         void Awake()
         {
+            if (_Instance != null)
+            {
+                Destroy(gameObject);
+                return;
+            }
             DontDestroyOnLoad(gameObject);
             _Instance = this;
         }
