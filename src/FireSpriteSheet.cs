@@ -68,7 +68,8 @@ public class FireSpriteSheet : MonoBehaviour
 
 	/// <summary>
 	/// Set after the first active Update, whether or not an atlas vector was sent, so the atlas
-	/// lookup runs once; Start clears it so the next Update uploads again.
+	/// lookup runs once; Start, OnEnable and a new fire material clear it so the next Update
+	/// uploads again.
 	/// </summary>
 	public bool _setAtlases = false;
 
@@ -152,6 +153,8 @@ public class FireSpriteSheet : MonoBehaviour
 			if ( tempMaterial != null ) DestroyImmediate( tempMaterial );
 			tempMaterial = new Material( Shader.Find(shader) );
 			tempMaterial.hideFlags = HideFlags.None;
+			tempMaterial.SetTexture( "_MainTex2", __MainTex2 );
+			_setAtlases = false;
 
 			if (gameObject.GetComponent<SpriteRenderer> () != null) {
 				GetComponent<Renderer>().sharedMaterial = tempMaterial;
@@ -212,8 +215,8 @@ public class FireSpriteSheet : MonoBehaviour
 			CanvasImage = gameObject.GetComponent<Image> ();
 		}
 
-		// Runs only while editing outside play mode; during play, destruction leaves the materials
-		// in place.
+		// While editing outside play mode the default material goes back on the renderer; during
+		// play both of this component's materials are destroyed with it.
 		if ( !Application.isPlaying  &&  Application.isEditor  )
 		{
 		
@@ -235,6 +238,11 @@ public class FireSpriteSheet : MonoBehaviour
 
 			}
 	
+		}
+		else
+		{
+			Destroy( tempMaterial );
+			Destroy( defaultMaterial );
 		}
 
 	}
@@ -278,6 +286,8 @@ public class FireSpriteSheet : MonoBehaviour
 			defaultMaterial = new Material( Shader.Find("Sprites/Default") );
 		}
 
+		_setAtlases = false;
+
 
 
 		if ( ForceMaterial == null )
@@ -285,6 +295,7 @@ public class FireSpriteSheet : MonoBehaviour
 
 			ActiveChange = true;
 
+			if ( tempMaterial != null ) DestroyImmediate( tempMaterial );
 			tempMaterial = new Material( Shader.Find( shader ) );
 			tempMaterial.hideFlags = HideFlags.None;
 	

@@ -283,6 +283,20 @@ namespace Tests
             Assert.Equal(new Vector3(100f, 100f), mover.transform.position);
         }
 
+        [Fact]
+        public void AFireSheetEnabledAgainGivesItsNewMaterialTheAtlasCoordinates()
+        {
+            TestGame.Start();
+            var image = new GameObject("Fire", typeof(Image)).GetComponent<Image>();
+            image.sprite = Sprite.Create(new Texture2D(64, 64), new Rect(0f, 0f, 32f, 32f), Vector2.zero);
+            var fire = image.gameObject.AddComponent<FireSpriteSheet>();
+            EngineLoop.Frame(1f / 30f);
+            fire.enabled = false;
+            fire.enabled = true;
+            EngineLoop.Frame(1f / 30f);
+            Assert.Equal(new Vector4(0f, 0f, 0.5f, 0.5f), image.material.GetVector("_TexcoordAtlas"));
+        }
+
         /// <summary>Starts on folder a player who has unlocked the three boosts and owns these counts.</summary>
         private static void Unlock(string folder, int rewind, int inspector, int blackOut)
         {
