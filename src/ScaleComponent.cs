@@ -4,6 +4,7 @@ using UnityEngine.UI;
 public class ScaleComponent : UpdateInEditor
 {
     private float m_interator;
+    private float m_moveInterator;
 
     [Header("Rotation")]
     public bool animateRotation;
@@ -45,7 +46,10 @@ public class ScaleComponent : UpdateInEditor
 
     private void OnValidate()
     {
-        SetStartingposition(target.localPosition);
+        if (target != null)
+        {
+            SetStartingposition(target.localPosition);
+        }
     }
 
     private void Awake()
@@ -79,8 +83,8 @@ public class ScaleComponent : UpdateInEditor
         }
         if (animateMove)
         {
-            m_interator += GetDeltaTime() / _moveSpeed;
-            float _t2 = Mathf.Sin(m_interator % 3.14f);
+            m_moveInterator += GetDeltaTime() / _moveSpeed;
+            float _t2 = Mathf.Sin(m_moveInterator % 3.14f);
             float _num2 = m_positiveMove
                 ? Mathf.Lerp(m_startingPosition.x, m_startingPosition.x + moveSize.x, _t2) :
                 Mathf.Lerp(m_startingPosition.x + moveSize.x, m_startingPosition.x, _t2);
@@ -97,7 +101,7 @@ public class ScaleComponent : UpdateInEditor
             {
                 target.localPosition = new Vector2(target.localPosition.x, _num3);
             }
-            if (target.localPosition.x - m_startingPosition.x >= moveSize.x || target.localPosition.y - m_startingPosition.y >= moveSize.x)
+            if (target.localPosition.x - m_startingPosition.x >= moveSize.x || target.localPosition.y - m_startingPosition.y >= moveSize.y)
             {
                 m_positiveMove = false;
             }

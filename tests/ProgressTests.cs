@@ -248,6 +248,17 @@ namespace Tests
 
         // The boost and tile effects' animated components, on plain objects.
         [Fact]
+        public void AMoveOfUnequalSizesRunsToItsFullVerticalSize()
+        {
+            TestGame.Start();
+            var scale = new GameObject("Moved", typeof(RectTransform)).AddComponent<ScaleComponent>();
+            scale.animateMove = true;
+            scale.moveSize = new Vector2(10f, 20f);
+            EngineLoop.RunFor(0.75f);
+            Assert.InRange(scale.target.localPosition.y, 15f, 20f);
+        }
+
+        [Fact]
         public void ASpriteSheetThatClearsItsLastFramePlaysOnce()
         {
             TestGame.Start();
