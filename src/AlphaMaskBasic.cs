@@ -74,6 +74,7 @@ public class AlphaMaskBasic : UpdateInEditor {
 		{
 			m_RendererWrapper.SetMaterial(Assets.External_Assets.DORDELIX.core.SharedMST.Instance.MATERIAL_DEFAULT_NORMAL);
 			m_RendererWrapper = null;
+			DestroyImmediate(m_Material);
 		}
 	}
 

@@ -101,6 +101,7 @@ public class InfiniteMove : UpdateInEditor
 		if (m_Inicialized.HasValue) {
 			m_RendererWrapper.SetMaterial (SharedMST.Instance.MATERIAL_DEFAULT_NORMAL);
 			m_RendererWrapper = null;
+			DestroyImmediate (m_Material);
 
 		}
 

@@ -73,7 +73,7 @@ namespace Assets.NordeDor.Unity.Framework.MonoBehaviours
                 if (levelData == null)
                 {
                     Debug.Log("Null LevelData");
-                    return;
+                    continue;
                 }
                 level._Level = levelData;
             }

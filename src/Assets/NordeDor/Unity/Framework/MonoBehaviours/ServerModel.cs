@@ -89,6 +89,7 @@ namespace Assets.NordeDor.Unity.Framework.MonoBehaviours
             {
                 Log.Debug(www.error);
             }
+            www.Dispose();
         }
         void DecodeServerResponse(string value)
         {

@@ -30,7 +30,7 @@ namespace Assets.NordeDor.Unity.Framework.MonoBehaviours
         IEnumerator ShuffleCourutine(Action finishedCallback = null)
         {
             
-            for (int i = 0; i < _Shuffles; i++)
+            for (int i = 0; i < _Shuffles && _ShuffleObjects.Length > 1; i++)
             {
                 int from = UnityEngine.Random.Range(0, _ShuffleObjects.Length);
                 int to = UnityEngine.Random.Range(0, _ShuffleObjects.Length);

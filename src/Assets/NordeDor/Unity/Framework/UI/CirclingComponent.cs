@@ -24,7 +24,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
 
         public void SetTargert(Transform target)
         {
-            var dir = (_Baskwards ? -1 : 1) * 
+            var dir =
                 new Vector3(Mathf.Sin(m_angle), Mathf.Cos(m_angle))
                 * GetRadius();
             transform.position = new Vector3(target.position.x, target.position.y, transform.position.z) + dir;

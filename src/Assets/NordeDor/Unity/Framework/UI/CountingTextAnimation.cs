@@ -74,6 +74,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
 
                     m_difference = Math.Abs(count);
                     m_interval = AnimationTime()/m_difference;
+                    m_animationTime = 0;
                     m_animate = true;
                 }
                 else
@@ -96,6 +97,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
                     m_increase = m_previusCount < m_newCount;
                     m_difference = m_increase ? m_newCount - m_previusCount : m_previusCount - m_newCount;
                     m_interval = AnimationTime()/m_difference;
+                    m_animationTime = 0;
                     m_animate = true;
                 }
             }
@@ -118,6 +120,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
         public void Stop()
         {
             m_animate = false;
+            m_animationTime = 0;
         }
 
         private void Update()
