@@ -68,13 +68,11 @@ public class RendererWrapper
     {
         if (m_SpriteRenderer != null)
         {
-            var _result = m_SpriteRenderer.sprite;
-            return _result;
+            return m_SpriteRenderer.sprite;
         }
         if (m_Image != null)
         {
-            var _result = m_Image.sprite;
-            return _result;
+            return m_Image.sprite;
         }
         return null;
     }
@@ -129,18 +127,15 @@ public class RendererWrapper
     {
         if (m_SpriteRenderer != null)
         {
-            Color _result = m_SpriteRenderer.color;
-            return _result;
+            return m_SpriteRenderer.color;
         }
         if (m_Image != null)
         {
-            Color _result2 = m_Image.color;
-            return _result2;
+            return m_Image.color;
         }
         if (m_RawImage != null)
         {
-            Color _result2 = m_RawImage.color;
-            return _result2;
+            return m_RawImage.color;
         }
         return Color.white;
     }
@@ -149,18 +144,15 @@ public class RendererWrapper
     {
         if (m_SpriteRenderer != null)
         {
-            var _result = m_SpriteRenderer.color.a;
-            return _result;
+            return m_SpriteRenderer.color.a;
         }
         if (m_Image != null)
         {
-            var _result = m_Image.color.a;
-            return _result;
+            return m_Image.color.a;
         }
         if (m_RawImage != null)
         {
-            var _result = m_RawImage.color.a;
-            return _result;
+            return m_RawImage.color.a;
         }
         return 0f;
     }

@@ -54,8 +54,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
 
         private float GetRadius()
         {
-            float retVal =  _ScaleRadius ? _Radius * ScreenSizeHelper.GetCanvasScale().y : _Radius;
-            return retVal;
+            return _ScaleRadius ? _Radius * ScreenSizeHelper.GetCanvasScale().y : _Radius;
         }
     }
 }
