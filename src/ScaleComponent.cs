@@ -67,39 +67,39 @@ public class ScaleComponent : UpdateInEditor
         {
             m_interator += GetDeltaTime() / _scaleSpeed;
             float _t = Mathf.Sin(m_interator % 3.14f);
-            float _num = Mathf.Lerp(scaleSize.x, scaleSize.y, _t);
+            float _scale = Mathf.Lerp(scaleSize.x, scaleSize.y, _t);
             if (scaleX && scaleY)
             {
-                target.localScale = new Vector2(_num, _num);
+                target.localScale = new Vector2(_scale, _scale);
             }
             else if (scaleX)
             {
-                target.localScale = new Vector2(_num, target.localScale.y);
+                target.localScale = new Vector2(_scale, target.localScale.y);
             }
             else if (scaleY)
             {
-                target.localScale = new Vector2(target.localScale.x, _num);
+                target.localScale = new Vector2(target.localScale.x, _scale);
             }
         }
         if (animateMove)
         {
             m_moveInterator += GetDeltaTime() / _moveSpeed;
             float _t2 = Mathf.Sin(m_moveInterator % 3.14f);
-            float _num2 = m_positiveMove
+            float _x = m_positiveMove
                 ? Mathf.Lerp(m_startingPosition.x, m_startingPosition.x + moveSize.x, _t2) :
                 Mathf.Lerp(m_startingPosition.x + moveSize.x, m_startingPosition.x, _t2);
-            float _num3 = m_positiveMove ? Mathf.Lerp(m_startingPosition.y, m_startingPosition.y + moveSize.y, _t2) : Mathf.Lerp(m_startingPosition.y + moveSize.y, m_startingPosition.y, _t2);
+            float _y = m_positiveMove ? Mathf.Lerp(m_startingPosition.y, m_startingPosition.y + moveSize.y, _t2) : Mathf.Lerp(m_startingPosition.y + moveSize.y, m_startingPosition.y, _t2);
             if (moveX && moveY)
             {
-                target.localPosition = new Vector2(_num2, _num3);
+                target.localPosition = new Vector2(_x, _y);
             }
             else if (moveX)
             {
-                target.localPosition = new Vector2(_num2, target.localPosition.y);
+                target.localPosition = new Vector2(_x, target.localPosition.y);
             }
             else if (moveY)
             {
-                target.localPosition = new Vector2(target.localPosition.x, _num3);
+                target.localPosition = new Vector2(target.localPosition.x, _y);
             }
             if (target.localPosition.x - m_startingPosition.x >= moveSize.x || target.localPosition.y - m_startingPosition.y >= moveSize.y)
             {
@@ -112,8 +112,8 @@ public class ScaleComponent : UpdateInEditor
         }
         if (animateRotation && _rotationSpeed != 0f)
         {
-            float _num4 = GetDeltaTime() * 360f / _rotationSpeed;
-            target.Rotate(roationAxis.x * _num4, roationAxis.y * _num4, roationAxis.z * _num4);
+            float _angle = GetDeltaTime() * 360f / _rotationSpeed;
+            target.Rotate(roationAxis.x * _angle, roationAxis.y * _angle, roationAxis.z * _angle);
         }
     }
 }

@@ -117,18 +117,18 @@ public class SpriteSheet : UpdateInEditor
             return;
         }
         m_CurrentTime += GetDeltaTime() * _Fps;
-        int num = (int)m_CurrentTime;
+        int frame = (int)m_CurrentTime;
         if (_Loop)
         {
-            if (num > m_Sprites.Length - 1)
+            if (frame > m_Sprites.Length - 1)
             {
                 m_CurrentTime = 0f;
-                num = 0;
+                frame = 0;
             }
         }
-        else if (num >= m_Sprites.Length)
+        else if (frame >= m_Sprites.Length)
         {
-            num = m_Sprites.Length - 1;
+            frame = m_Sprites.Length - 1;
             m_Completed = true;
             m_Filled = !_EndFrameDisable;
             if (_EndFrameSetActiveFalse)
@@ -141,15 +141,15 @@ public class SpriteSheet : UpdateInEditor
                 return;
             }
         }
-        if (m_lastIndex != num)
+        if (m_lastIndex != frame)
         {
 
-            m_spriteRenderer.SetSprite(m_Sprites[num]);
+            m_spriteRenderer.SetSprite(m_Sprites[frame]);
             if (m_DynamicMaterial != null && m_DynamicMaterial.isActiveAndEnabled)
             {
                 m_spriteRenderer.SetMaterial(m_DynamicMaterial.GetMaterial());
             }
-            m_lastIndex = num;
+            m_lastIndex = frame;
         }
     }
 }

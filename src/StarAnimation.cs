@@ -113,17 +113,17 @@ public class StarAnimation : MonoBehaviour
                 }
                 else
                 {
-                    float _t = (float)_DelayTime.currentTime / (float)_DelayTime.time;
+                    float _t = (float)_DelayTime.currentTime / _DelayTime.time;
                     if (_DelayTime.currentTime == _DelayTime.time)
                     {
                         _DelayTime.currentTime = 0;
                         _DelayTime.currentDelay = _DelayTime.delay;
                     }
-                    float _num = Mathf.Sin(_t * 3.14f);
-                    _DelayTime.spriteRenderer.transform.localScale = new Vector3(_DefaultScale + (_num * _OffsetScale), _DefaultScale + (_num * _OffsetScale));
+                    float _pulse = Mathf.Sin(_t * 3.14f);
+                    _DelayTime.spriteRenderer.transform.localScale = new Vector3(_DefaultScale + (_pulse * _OffsetScale), _DefaultScale + (_pulse * _OffsetScale));
                     foreach (Material _Material in _DelayTime.spriteRenderer.materials)
                     {
-                        _Material.color = new Color(1f, 1f, 1f, 1f + _num);
+                        _Material.color = new Color(1f, 1f, 1f, 1f + _pulse);
                     }
                     _DelayTime.currentTime += 1;
                 }

@@ -9,14 +9,14 @@ public class TextureHelper
 
     public static int CountChildren(Transform parent)
     {
-        int _index = 0;
+        int _count = 0;
         foreach (Transform child in parent)
         {
             Debug.Log("Child: " + child);
-            _index++;
-            _index += CountChildren(child);
+            _count++;
+            _count += CountChildren(child);
         }
-        return _index;
+        return _count;
     }
 
     public static bool IsSubTexture(SpriteRenderer sp)
