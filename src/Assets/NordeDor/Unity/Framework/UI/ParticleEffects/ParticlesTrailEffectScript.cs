@@ -46,9 +46,9 @@ namespace Assets.NordeDor.Unity.Framework.UI.ParticleEffects
 
         public ParticlesTrailEffectScript SetSprite(Sprite image)
         {
-            var left = this._GlowParticles.GetComponent<ParticleSystemAdvanced>();
-            left._Texture = image.texture;
-            left.Refresh();
+            var glow = this._GlowParticles.GetComponent<ParticleSystemAdvanced>();
+            glow._Texture = image.texture;
+            glow.Refresh();
             return this;
         }
 
@@ -81,10 +81,10 @@ namespace Assets.NordeDor.Unity.Framework.UI.ParticleEffects
             return this;
         }
 
-        public ParticlesTrailEffectScript AdjustSize(float lenght)
+        public ParticlesTrailEffectScript AdjustSize(float size)
         {
             var main = this._BaseTrailParticles.main;
-            main.startSize = lenght;
+            main.startSize = size;
             return this;
         }
 
