@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Rendering;
 
 namespace Assets.External_Assets.DORDELIX.core
 {
@@ -35,16 +36,16 @@ namespace Assets.External_Assets.DORDELIX.core
             switch (mode)
             {
                 case 0:
-                    m_Material.SetInt("MySrcMode", 3);
-                    m_Material.SetInt("MyDstMode", 0);
+                    m_Material.SetInt("MySrcMode", (int)BlendMode.SrcColor);
+                    m_Material.SetInt("MyDstMode", (int)BlendMode.Zero);
                     break;
                 case 2:
-                    m_Material.SetInt("MySrcMode", 5);
-                    m_Material.SetInt("MyDstMode", 1);
+                    m_Material.SetInt("MySrcMode", (int)BlendMode.SrcAlpha);
+                    m_Material.SetInt("MyDstMode", (int)BlendMode.One);
                     break;
                 default:
-                    m_Material.SetInt("MySrcMode", 5);
-                    m_Material.SetInt("MyDstMode", 10);
+                    m_Material.SetInt("MySrcMode", (int)BlendMode.SrcAlpha);
+                    m_Material.SetInt("MyDstMode", (int)BlendMode.OneMinusSrcAlpha);
                     break;
             }
         }

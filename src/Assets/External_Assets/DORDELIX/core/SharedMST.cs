@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Rendering;
 
 namespace Assets.External_Assets.DORDELIX.core
 {
@@ -60,24 +61,24 @@ namespace Assets.External_Assets.DORDELIX.core
 
             MATERIAL_NON_RENDER = new Material(Shader.Find("ts/fast/NonRender"));
 
-            MATERIAL_BASIC_MASK_NORMAL.SetInt("MySrcMode", 5);
-            MATERIAL_BASIC_MASK_NORMAL.SetInt("MyDstMode", 10);
+            MATERIAL_BASIC_MASK_NORMAL.SetInt("MySrcMode", (int)BlendMode.SrcAlpha);
+            MATERIAL_BASIC_MASK_NORMAL.SetInt("MyDstMode", (int)BlendMode.OneMinusSrcAlpha);
 
-            MATERIAL_BASIC_MASK_NONE.SetInt("MySrcMode", 3);
-            MATERIAL_BASIC_MASK_NONE.SetInt("MyDstMode", 0);
+            MATERIAL_BASIC_MASK_NONE.SetInt("MySrcMode", (int)BlendMode.SrcColor);
+            MATERIAL_BASIC_MASK_NONE.SetInt("MyDstMode", (int)BlendMode.Zero);
             MATERIAL_BASIC_MASK_NONE.EnableKeyword("MASK_ADV");
 
-            MATERIAL_BASIC_MASK_ADD.SetInt("MySrcMode", 5);
-            MATERIAL_BASIC_MASK_ADD.SetInt("MyDstMode", 1);
+            MATERIAL_BASIC_MASK_ADD.SetInt("MySrcMode", (int)BlendMode.SrcAlpha);
+            MATERIAL_BASIC_MASK_ADD.SetInt("MyDstMode", (int)BlendMode.One);
 
-            MATERIAL_DEFAULT_COLORIZE_NORMAL.SetInt("MySrcMode", 5);
-            MATERIAL_DEFAULT_COLORIZE_NORMAL.SetInt("MyDstMode", 10);
+            MATERIAL_DEFAULT_COLORIZE_NORMAL.SetInt("MySrcMode", (int)BlendMode.SrcAlpha);
+            MATERIAL_DEFAULT_COLORIZE_NORMAL.SetInt("MyDstMode", (int)BlendMode.OneMinusSrcAlpha);
 
-            MATERIAL_DEFAULT_COLORIZE_NONE.SetInt("MySrcMode", 3);
-            MATERIAL_DEFAULT_COLORIZE_NONE.SetInt("MyDstMode", 0);
+            MATERIAL_DEFAULT_COLORIZE_NONE.SetInt("MySrcMode", (int)BlendMode.SrcColor);
+            MATERIAL_DEFAULT_COLORIZE_NONE.SetInt("MyDstMode", (int)BlendMode.Zero);
 
-            MATERIAL_DEFAULT_COLORIZE_ADD.SetInt("MySrcMode", 5);
-            MATERIAL_DEFAULT_COLORIZE_ADD.SetInt("MyDstMode", 1);
+            MATERIAL_DEFAULT_COLORIZE_ADD.SetInt("MySrcMode", (int)BlendMode.SrcAlpha);
+            MATERIAL_DEFAULT_COLORIZE_ADD.SetInt("MyDstMode", (int)BlendMode.One);
 
             SHINY_GRADIENT = Resources.Load("TSGradient") as Texture2D;
             SHINY_GRADIENT.wrapMode = TextureWrapMode.Repeat;
