@@ -7,7 +7,7 @@ namespace Assets.NordeDor.Unity.Framework.GameModels
 	[Serializable]
 	public class CrossPromoVO
 	{
-		public int InstallState = -1;
+		public int InstallState = CrossPromoTrackState.NOTINSTALLED;
 		public int ImpressionTotal;
 
 
