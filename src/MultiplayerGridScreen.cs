@@ -163,8 +163,8 @@ public class MultiplayerGridScreen : BaseGridView
     m_PlayerSymbol = Tile.TYPE_CIRCLE;
     m_AISymbol = InGameCore.Instace._GameLogic.ReverseSymbol(m_PlayerSymbol);
     m_GameCompleted = false;
-    m_w = (int)GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._BoardDimension.X();
-    m_h = (int)GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._BoardDimension.Y();
+    m_w = GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._BoardDimension.X();
+    m_h = GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._BoardDimension.Y();
     m_symbolsToWin = GameModel.Instance._GameState._TicTacToeGameState._PlayLevel._LevelDefinition._SymbolsToWin;
     InGameCore.Instace._GridSpaceView.SetAnimation(Assets.Scripts.src.game.view.GridAnimationType.StartFromRight);
     InGameCore.Instace._GridSpaceView.Clear();

@@ -142,7 +142,7 @@ namespace Assets.Scripts.src.app.ui.scroller
         {
             m_MyrectTransform = _RectTransform.GetWorldRect();
             var bottomLimit = m_MyrectTransform.yMax - _Collider.size.y * 0.3;
-            var upLimit = (float)m_MyrectTransform.yMax;
+            var upLimit = m_MyrectTransform.yMax;
 
             return upLimit > m_viewportRect.yMin && bottomLimit < m_viewportRect.yMax;
         }
