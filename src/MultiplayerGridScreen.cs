@@ -97,7 +97,7 @@ public class MultiplayerGridScreen : BaseGridView
 
   private void ShowGameOverScreen(GameResult result)
   {
-    var oop = new GameOverPopupParams
+    var gameOverParams = new GameOverPopupParams
               {
               _Score = GameModel.Instance._GameState.Experience,
               _NextLocked = true,
@@ -108,18 +108,18 @@ public class MultiplayerGridScreen : BaseGridView
               };
 
     if (result == GameResult.Win) {
-      ProcessWin(oop);
+      ProcessWin(gameOverParams);
     }
 
-    ProcessAditionalParams(oop, WIN.AI);
+    ProcessAditionalParams(gameOverParams, WIN.AI);
 
-    if (oop._GameResult != GameResult.Draw) {
-      oop._GameResult = GameResult.MP;
+    if (gameOverParams._GameResult != GameResult.Draw) {
+      gameOverParams._GameResult = GameResult.MP;
     }
 
     Assets.Main.src.app.components.AdsHelper.Instance.TryToShowAdMobInterest(70, true, "POSITION_INTERESTIAL_BASIC", true);
 
-    ShowScreen(oop);
+    ShowScreen(gameOverParams);
   }
 
   public override void UndoClick()

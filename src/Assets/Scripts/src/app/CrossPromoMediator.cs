@@ -34,8 +34,8 @@ namespace Assets.Scripts.src.app
 
 	    private bool IsInstalled()
 	    {
-	        var temp = AndroidNativeFunctions.isInstalledApp(SettingsConstats.CrossPromoPackage);
-	        if (temp == null || (temp != null && temp == false))
+	        var installed = AndroidNativeFunctions.isInstalledApp(SettingsConstats.CrossPromoPackage);
+	        if (installed == null || (installed != null && installed == false))
 	        {
                 if (GameModel.Instance._CrossPromoState.InstallState == CrossPromoTrackState.INSTALLED)
                 {

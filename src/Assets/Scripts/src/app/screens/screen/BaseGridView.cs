@@ -530,9 +530,9 @@ namespace Assets.Scripts.src.app.screens.screen
 
         protected virtual void ShowScreen(GameOverPopupParams gameOverParams)
         {
-            var go = (GameOverPopupView)ScreenHolder.Instance.ShowScreen(ScreenIds.GameOverPopup,
+            var gameOverPopup = (GameOverPopupView)ScreenHolder.Instance.ShowScreen(ScreenIds.GameOverPopup,
                 GetBackScreen(), gameOverParams, m_LevelStats);
-            go.Setlisteners(
+            gameOverPopup.Setlisteners(
                 () => NewGame(false),
                 NextStageListener()
                 , null

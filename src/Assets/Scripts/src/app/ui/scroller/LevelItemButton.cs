@@ -37,7 +37,7 @@ namespace Assets.Scripts.src.app.ui.scroller
         public BoxCollider2D _Collider;
 
 
-        private Rect m_MyrectTransform;
+        private Rect m_WorldRect;
         private Rect m_viewportRect;
 
         public int _LevelId;
@@ -140,9 +140,9 @@ namespace Assets.Scripts.src.app.ui.scroller
         /// <returns></returns>
         public bool IsVisible()
         {
-            m_MyrectTransform = _RectTransform.GetWorldRect();
-            var bottomLimit = m_MyrectTransform.yMax - _Collider.size.y * 0.3;
-            var upLimit = m_MyrectTransform.yMax;
+            m_WorldRect = _RectTransform.GetWorldRect();
+            var bottomLimit = m_WorldRect.yMax - _Collider.size.y * 0.3;
+            var upLimit = m_WorldRect.yMax;
 
             return upLimit > m_viewportRect.yMin && bottomLimit < m_viewportRect.yMax;
         }
