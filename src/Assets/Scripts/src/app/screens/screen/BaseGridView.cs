@@ -626,7 +626,7 @@ namespace Assets.Scripts.src.app.screens.screen
 
             foreach (var boostType in boostTypesUnlocked)
             {
-                var boost = _BoostPanel.AddBoost(boostType,
+                _BoostPanel.AddBoost(boostType,
                                                  GetBoostAction(boostType),
                                                  GetBoostCondition(boostType));
             }
