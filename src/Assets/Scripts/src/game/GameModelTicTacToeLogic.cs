@@ -29,7 +29,7 @@ namespace Assets.Scripts.src.game
                 m_InitStart = m_Current = startType;
             }
             _CrossWin = _CircleWin = 0;
-            _LastWinner = 0;
+            _LastWinner = Tile.TYPE_NONE;
         }
 
         public void Restart()

@@ -376,9 +376,9 @@ namespace Assets.Scripts.src.game.view
 		{
 			_X = int.MaxValue;
 			_Y = int.MaxValue;
-			SetType(0, false);
+			SetType(Tile.TYPE_NONE, false);
 			SetStyleNormal();
-			m_Type = 0;
+			m_Type = Tile.TYPE_NONE;
 			_SpriteCircleFadeOut.gameObject.gameObject.SetActive(false);
 			_SpriteCrossFadeOut.gameObject.gameObject.SetActive(false);
 		}

@@ -348,7 +348,7 @@ namespace Assets.Scripts.src.app.screens.screen
                 m_winAnimationTime = 1.0f;
                 InGameCore.Instace._GridSpaceView.SetStyleNormal();
                 InGameCore.Instace._GridSpaceView.ClearLines();
-                InGameCore.Instace._GameLogic._LastWinner = 0;
+                InGameCore.Instace._GameLogic._LastWinner = Tile.TYPE_NONE;
                 if (res._Tiles[0]._Type == m_PlayerSymbol && !res._Draw)
                 {
                     GameModel.Instance._GameState.Experience -= m_RewardFromLevel;
