@@ -949,32 +949,32 @@ namespace Assets.Scripts.src.game.ai
 
         /// <summary>
         /// Returns true as soon as any axis through any of the player's positions yields a Path
-        /// whose _Value reaches sysmbolstoWin, and false if the player has no positions. Once a gap
+        /// whose _Value reaches symbolsToWin, and false if the player has no positions. Once a gap
         /// has been counted, the Get* loops stop when sumValue plus countToAdd reaches the target,
         /// so _Value only reaches it through own symbols counted with no empty cell.
         /// </summary>
-        public static bool IsWinPosition(Board board, int sysmbolstoWin,int playerSymbol)
+        public static bool IsWinPosition(Board board, int symbolsToWin,int playerSymbol)
         {
             List<Position> playerPositions = board.GetPlayerPositions(playerSymbol);
             foreach (Position position in playerPositions)
             {
                 
-                Path vertical = GetVertical(board, playerSymbol, position, sysmbolstoWin);
+                Path vertical = GetVertical(board, playerSymbol, position, symbolsToWin);
                 // Each axis returns early, so the later axes are only computed for a position when
                 // the earlier ones fall short.
-                if (vertical._Value >= sysmbolstoWin)
+                if (vertical._Value >= symbolsToWin)
                     return true;
                 
-                Path horizontal = GetHorizontal(board, playerSymbol, position, sysmbolstoWin);
-                if (horizontal._Value >= sysmbolstoWin)
+                Path horizontal = GetHorizontal(board, playerSymbol, position, symbolsToWin);
+                if (horizontal._Value >= symbolsToWin)
                     return true;
                             
-                Path diagOne = GetDiagonalOne(board, playerSymbol, position, sysmbolstoWin);
-                if (diagOne._Value >= sysmbolstoWin)
+                Path diagOne = GetDiagonalOne(board, playerSymbol, position, symbolsToWin);
+                if (diagOne._Value >= symbolsToWin)
                     return true;
 
-                Path diagTwo = GetDiagonalTwo(board, playerSymbol, position, sysmbolstoWin);
-                if (diagTwo._Value >= sysmbolstoWin)
+                Path diagTwo = GetDiagonalTwo(board, playerSymbol, position, symbolsToWin);
+                if (diagTwo._Value >= symbolsToWin)
                     return true;
             }
 
@@ -984,10 +984,10 @@ namespace Assets.Scripts.src.game.ai
       
         /// <summary>
         /// Gives the player's board strength as the best Path _Value over all four axes, with
-        /// diagonal values scaled by 1.141. Any result at or above sysmbolstoWin is turned into a
+        /// diagonal values scaled by 1.141. Any result at or above symbolsToWin is turned into a
         /// fixed score. With no player positions every list stays empty and the result is 0.
         /// </summary>
-        public static float GetPositionValue(Board board, int sysmbolstoWin ,int playerSymbol)
+        public static float GetPositionValue(Board board, int symbolsToWin ,int playerSymbol)
         {
             List<Position> playerPositions = board.GetPlayerPositions(playerSymbol);
             // Holds at most one best value per axis; duplicate values collapse, which does not
@@ -1004,22 +1004,22 @@ namespace Assets.Scripts.src.game.ai
                 // measured once per axis; membership is decided by List.Contains.
                 if (!allHorizontal.Any(x=>x._Positions.Contains(position)))
                 {
-                    Path horizontal = GetHorizontal(board, playerSymbol, position, sysmbolstoWin);
+                    Path horizontal = GetHorizontal(board, playerSymbol, position, symbolsToWin);
                     allHorizontal.Add(horizontal);
                 }
                 if (!allVerticale.Any(x => x._Positions.Contains(position)))
                 {
-                    Path vertical = GetVertical(board, playerSymbol, position, sysmbolstoWin);
+                    Path vertical = GetVertical(board, playerSymbol, position, symbolsToWin);
                     allVerticale.Add(vertical);
                 }
                 if (!allDiagonalOne.Any(x => x._Positions.Contains(position)))
                 {
-                    Path diagOne = GetDiagonalOne(board, playerSymbol, position, sysmbolstoWin);
+                    Path diagOne = GetDiagonalOne(board, playerSymbol, position, symbolsToWin);
                     allDiagonalOne.Add(diagOne);
                 }
                 if (!allDiagonalTwo.Any(x => x._Positions.Contains(position)))
                 {
-                    Path diagTwo = GetDiagonalTwo(board, playerSymbol, position, sysmbolstoWin);
+                    Path diagTwo = GetDiagonalTwo(board, playerSymbol, position, symbolsToWin);
                     allDiagonalTwo.Add(diagTwo);
                 }
                 
@@ -1030,7 +1030,7 @@ namespace Assets.Scripts.src.game.ai
                 hashValue.Add(allHorizontal.Max(x => x._Value));
             if (allVerticale.Any())
                 hashValue.Add(allVerticale.Max(x => x._Value));
-            // A diagonal scores 1.141 times a straight line of the same _Value. With sysmbolstoWin
+            // A diagonal scores 1.141 times a straight line of the same _Value. With symbolsToWin
             // 5, a diagonal value of 4 gives 4.564, which beats a horizontal 4.
             if (allDiagonalOne.Any())
                 hashValue.Add(allDiagonalOne.Max(x => x._Value) *1.141f);
@@ -1038,10 +1038,10 @@ namespace Assets.Scripts.src.game.ai
                 hashValue.Add(allDiagonalTwo.Max(x => x._Value) *1.141f);
             // The best axis wins; 0 is used only when no axis list received a Path.
             float value = hashValue.Any()? hashValue.Max() : 0f;
-            // Example with sysmbolstoWin 5: a horizontal value of 5 gives 5 % 5 = 0 and returns
+            // Example with symbolsToWin 5: a horizontal value of 5 gives 5 % 5 = 0 and returns
             // 100, while a diagonal 5 scaled to 5.705 leaves 0.705 and returns 114.1.
-            if (value >= sysmbolstoWin)
-                return value % sysmbolstoWin > 0? 114.1f:100f;
+            if (value >= symbolsToWin)
+                return value % symbolsToWin > 0? 114.1f:100f;
             return value;
         }
 
@@ -1257,7 +1257,7 @@ namespace Assets.Scripts.src.game.ai
         /// blocked, toward +y. _Value is the run length plus own symbols absorbed, or 0 when both
         /// ends are blocked first.
         /// </summary>
-        public static Path GetVertical(Board board, int playerSymbol ,Position position, int sysmbolstoWin)
+        public static Path GetVertical(Board board, int playerSymbol ,Position position, int symbolsToWin)
         {
            
             int sumValue = 1;
@@ -1291,10 +1291,10 @@ namespace Assets.Scripts.src.game.ai
                 int countToAdd = 0;
                 // Pre-marks the -y end as blocked when the run already touches row 0 and still
                 // needs room; the loop below reaches the same flag when it steps past row 0.
-                bool enterEmptingToDownSide = path._Positions.First()._Y - 1 < 0 && sysmbolstoWin - sumValue > 0;
+                bool enterEmptingToDownSide = path._Positions.First()._Y - 1 < 0 && symbolsToWin - sumValue > 0;
                 bool enderEmptyingToUpSide = false;
                 int y = path._Positions.First()._Y - 1;
-                while (countToAdd < (sysmbolstoWin-sumValue))
+                while (countToAdd < (symbolsToWin-sumValue))
                 {
                     if (y < 0 || board[position._X, y]._Type == ReverseSymbol(playerSymbol))
                     {
@@ -1315,9 +1315,9 @@ namespace Assets.Scripts.src.game.ai
                 {
                    // Pre-marks the +y end as blocked when the run's +y end sits on the top row and
                    // room is still missing; the loop sets it too when it steps off the board.
-                   enderEmptyingToUpSide = path._Positions.Max(p => p._Y) + 1 >= board._H && countToAdd < sysmbolstoWin-sumValue;
+                   enderEmptyingToUpSide = path._Positions.Max(p => p._Y) + 1 >= board._H && countToAdd < symbolsToWin-sumValue;
                     y = path._Positions.Max(p => p._Y) + 1;
-                    while (countToAdd < sysmbolstoWin - sumValue)
+                    while (countToAdd < symbolsToWin - sumValue)
                     {
                         if (y >= board._H || board[position._X, y]._Type == ReverseSymbol(playerSymbol))
                         {
@@ -1346,11 +1346,11 @@ namespace Assets.Scripts.src.game.ai
                
         /// <summary>
         /// Horizontal form of GetVertical, extending toward -x first and toward +x only if that end
-        /// is blocked. Example with sysmbolstoWin 4: two own symbols at x 0 and x 1 with an empty
+        /// is blocked. Example with symbolsToWin 4: two own symbols at x 0 and x 1 with an empty
         /// cell at x 2 and an opponent at x 3 give sumValue 2; both ends are blocked after one
         /// empty cell, so _Value is 0.
         /// </summary>
-        public static Path GetHorizontal(Board board, int playerSymbol, Position position, int sysmbolstoWin)
+        public static Path GetHorizontal(Board board, int playerSymbol, Position position, int symbolsToWin)
         {
            
             int sumValue = 1;
@@ -1385,8 +1385,8 @@ namespace Assets.Scripts.src.game.ai
                 bool enderEmptyingToLeftSide = false;
                 int x = path._Positions.First()._X - 1;
                 // The bound shrinks as own symbols are absorbed and the count grows with each
-                // empty cell, so the loop ends once the two together reach sysmbolstoWin.
-                while (countToAdd < sysmbolstoWin - sumValue)
+                // empty cell, so the loop ends once the two together reach symbolsToWin.
+                while (countToAdd < symbolsToWin - sumValue)
                 {
                     if (x < 0 || board[ x, position._Y]._Type == ReverseSymbol(playerSymbol))
                     {
@@ -1409,7 +1409,7 @@ namespace Assets.Scripts.src.game.ai
                     // side.
                     x = path._Positions.Max(p => p._X) + 1;
                     
-                    while (countToAdd < sysmbolstoWin - sumValue)
+                    while (countToAdd < symbolsToWin - sumValue)
                     {
                         if (x >= board._W || board[ x, position._Y]._Type == ReverseSymbol(playerSymbol))
                         {
