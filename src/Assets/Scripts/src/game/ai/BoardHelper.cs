@@ -549,9 +549,9 @@ namespace Assets.Scripts.src.game.ai
         /// Rates each tile's own cell along the vertical axis. It scans +y and then -y, stopping at
         /// the edge or an opponent symbol, and counts empty cells (newSymbolCost), all usable cells
         /// (symbolsNum) and own symbols touching the tile before the first empty (symbolsNumX).
-        /// Results are written only when the usable span reaches m_SymbolsToWin.
+        /// Results are written only when the usable span reaches symbolsToWin.
         /// </summary>
-        private static Board ExpandVertical(int type, Board board, List<Tile> positons, int m_SymbolsToWin)
+        private static Board ExpandVertical(int type, Board board, List<Tile> positons, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
             for (int i = 0; i < positons.Count; i++)
@@ -565,7 +565,7 @@ namespace Assets.Scripts.src.game.ai
                 int newSymbolCost = 0;
                 bool wayForTop = false;
                 bool wayForBottom = false;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_y = tile._Y + j;
                     if (m_y < board._H)
@@ -599,7 +599,7 @@ namespace Assets.Scripts.src.game.ai
                 // Reset so that the -y scan again counts own symbols joined to the tile from that
                 // side.
                 equals = true;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_y = tile._Y - j;
                     if (m_y >= 0)
@@ -630,16 +630,16 @@ namespace Assets.Scripts.src.game.ai
                         break;
                     }
                 }
-                // Example with m_SymbolsToWin 3, the tile at y 1, an own symbol at y 2 and an
+                // Example with symbolsToWin 3, the tile at y 1, an own symbol at y 2 and an
                 // empty cell at y 0: symbolsNum 3, newSymbolCost 1, symbolsNumX 2, so the cell
                 // gains 1 expand value, one way and no winning flag.
-                if (symbolsNum >= m_SymbolsToWin)
+                if (symbolsNum >= symbolsToWin)
                 {
                     board.States[tile._X, tile._Y]._ExpandValue += newSymbolCost;
                     // Once any pass or tile flags the cell as winning, it stays flagged; the test
-                    // needs exactly m_SymbolsToWin own symbols in an unbroken run through the
+                    // needs exactly symbolsToWin own symbols in an unbroken run through the
                     // tile.
-                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == m_SymbolsToWin;
+                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == symbolsToWin;
                     board.States[tile._X, tile._Y]._ExpandVerticalValue += newSymbolCost;
                     // Ways are assigned, not added, so a later tile on the same cell replaces the
                     // earlier count while _ExpandValue keeps accumulating.
@@ -655,11 +655,11 @@ namespace Assets.Scripts.src.game.ai
         }
 
         /// <summary>
-        /// Horizontal form of ExpandVertical, scanning +x and then -x. Example with m_SymbolsToWin
+        /// Horizontal form of ExpandVertical, scanning +x and then -x. Example with symbolsToWin
         /// 3, the tile at x 1, an own symbol at x 2 and an empty cell at x 0: symbolsNum 3,
         /// newSymbolCost 1, and one way is recorded in _ExpandHorizontalWays.
         /// </summary>
-        private static Board ExpandHorizontal(int type, Board board, List<Tile> positons, int m_SymbolsToWin)
+        private static Board ExpandHorizontal(int type, Board board, List<Tile> positons, int symbolsToWin)
         {
             var oppositeType =InGameCore.Instace._GameLogic.ReverseSymbol(type);
             for (int i = 0; i < positons.Count; i++)
@@ -669,7 +669,7 @@ namespace Assets.Scripts.src.game.ai
                 bool equals = true;
                 int newSymbolCost = 0;
                 bool wayForRight = false, wayForLeft = false;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_x = tile._X + j;
                     if (m_x < board._W)
@@ -702,7 +702,7 @@ namespace Assets.Scripts.src.game.ai
                     }
                 }
                 equals = true;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_x = tile._X - j;
                     if (m_x >= 0)
@@ -736,10 +736,10 @@ namespace Assets.Scripts.src.game.ai
                     }
                 }
                 // Same length test, accumulation and winning-flag rule as the vertical pass.
-                if (symbolsNum >= m_SymbolsToWin)
+                if (symbolsNum >= symbolsToWin)
                 {
                     board.States[tile._X, tile._Y]._ExpandValue += newSymbolCost;
-                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == m_SymbolsToWin;
+                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == symbolsToWin;
                     board.States[tile._X, tile._Y]._ExpandHorizontalValue += newSymbolCost;
                     board.States[tile._X, tile._Y]._ExpandHorizontalWays = Convert.ToInt32(wayForRight) + Convert.ToInt32(wayForLeft);
                     if (board.States[tile._X, tile._Y]._ExpandHorizontalWays == 0)
@@ -758,7 +758,7 @@ namespace Assets.Scripts.src.game.ai
         /// which sets wayForRightDownSide, then -x/+y, which sets wayForLeftUpSide. It fills the
         /// _ExpandDiagLeft fields.
         /// </summary>
-        private static Board ExpandDiagonalLeft(int type, Board board, List<Tile> positons, int m_SymbolsToWin)
+        private static Board ExpandDiagonalLeft(int type, Board board, List<Tile> positons, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
             for (int i = 0; i < positons.Count; i++)
@@ -767,7 +767,7 @@ namespace Assets.Scripts.src.game.ai
                 int symbolsNum = 1, newSymbolCost = 0, symbolsNumX = 1;
                 bool equals = true;
                 bool wayForLeftUpSide = false, wayForRightDownSide = false;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_x = tile._X + j;
                     int m_y = tile._Y - j;
@@ -799,7 +799,7 @@ namespace Assets.Scripts.src.game.ai
                     }
                 }
                 equals = true;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_x = tile._X - j;
                     int m_y = tile._Y + j;
@@ -834,11 +834,11 @@ namespace Assets.Scripts.src.game.ai
                     }
                 }
                 // Results are written only when the span along this diagonal, counting the tile,
-                // reaches m_SymbolsToWin cells.
-                if (symbolsNum >= m_SymbolsToWin)
+                // reaches symbolsToWin cells.
+                if (symbolsNum >= symbolsToWin)
                 {
                     board.States[tile._X, tile._Y]._ExpandValue += newSymbolCost;
-                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == m_SymbolsToWin;
+                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == symbolsToWin;
                     board.States[tile._X, tile._Y]._ExpandDiagLeftValue += newSymbolCost;
                     board.States[tile._X, tile._Y]._ExpandDiagLeftWays = Convert.ToInt32(wayForRightDownSide) + Convert.ToInt32(wayForLeftUpSide);
                     if (board.States[tile._X, tile._Y]._ExpandDiagLeftWays == 0)
@@ -854,7 +854,7 @@ namespace Assets.Scripts.src.game.ai
         /// which sets wayForLeftDownSide, then -x/-y, which sets wayForRightUpSide. It fills the
         /// _ExpandDiagRight fields.
         /// </summary>
-        private static Board ExpandDiagonalRight(int type, Board board, List<Tile> positons, int m_SymbolsToWin)
+        private static Board ExpandDiagonalRight(int type, Board board, List<Tile> positons, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
 
@@ -864,7 +864,7 @@ namespace Assets.Scripts.src.game.ai
                 int symbolsNum = 1, symbolsNumX = 1, newSymbolCost = 0;
                 bool equals = true;
                 bool wayForRightUpSide = false, wayForLeftDownSide = false;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_x = tile._X + j;
                     int m_y = tile._Y + j;
@@ -900,7 +900,7 @@ namespace Assets.Scripts.src.game.ai
                     }
                 }
                 equals = true;
-                for (int j = 1; j < m_SymbolsToWin; j++)
+                for (int j = 1; j < symbolsToWin; j++)
                 {
                     int m_x = tile._X - j;
                     int m_y = tile._Y - j;
@@ -934,10 +934,10 @@ namespace Assets.Scripts.src.game.ai
                 }
                 // Same rules as the other passes: cumulative expand value, a winning flag that
                 // stays set once set, and at least one way when the span qualifies.
-                if (symbolsNum >= m_SymbolsToWin)
+                if (symbolsNum >= symbolsToWin)
                 {
                     board.States[tile._X, tile._Y]._ExpandValue += newSymbolCost;
-                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == m_SymbolsToWin;
+                    board.States[tile._X, tile._Y]._WinningPosition = board.States[tile._X, tile._Y]._WinningPosition || symbolsNumX == symbolsToWin;
                     board.States[tile._X, tile._Y]._ExpandDiagRightValue += newSymbolCost;
                     board.States[tile._X, tile._Y]._ExpandDiagRightWays = Convert.ToInt32(wayForLeftDownSide) + Convert.ToInt32(wayForRightUpSide);
                     if (board.States[tile._X, tile._Y]._ExpandDiagRightWays == 0)
