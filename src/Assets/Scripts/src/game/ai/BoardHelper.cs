@@ -48,12 +48,12 @@ namespace Assets.Scripts.src.game.ai
         /// of them. The returned boards are discarded because every pass mutates resaultBoard
         /// directly.
         /// </summary>
-        public static void SumBoard(int type, Board resaultBoard, List<Tile> positons, int symbolToWin)
+        public static void SumBoard(int type, Board resaultBoard, List<Tile> tiles, int symbolToWin)
         {
-            SetSumHorizontal(type, resaultBoard, positons, symbolToWin);
-            SetSumVertical(type, resaultBoard, positons, symbolToWin);
-            SetSumDiagonalRight(type, resaultBoard, positons, symbolToWin);
-            SetSumDiagonalLeft(type, resaultBoard, positons, symbolToWin);
+            SetSumHorizontal(type, resaultBoard, tiles, symbolToWin);
+            SetSumVertical(type, resaultBoard, tiles, symbolToWin);
+            SetSumDiagonalRight(type, resaultBoard, tiles, symbolToWin);
+            SetSumDiagonalLeft(type, resaultBoard, tiles, symbolToWin);
         }
         /// <summary>
         /// Writes each tile's _Type onto the Position held at that tile's coordinates in
@@ -74,9 +74,9 @@ namespace Assets.Scripts.src.game.ai
         /// The two scans, toward +x/-y and then toward -x/+y, collect the empty cells they reach,
         /// with weights on objects returned by Clone. Only if the whole window (tile, empty cells
         /// and own symbols) holds at least symbolsToWin cells are those values written back into
-        /// the board cells. An empty positons list leaves the board unchanged.
+        /// the board cells. An empty tiles list leaves the board unchanged.
         /// </summary>
-        static Board SetSumDiagonalLeft(int type, Board board, List<Tile> positons, int symbolsToWin)
+        static Board SetSumDiagonalLeft(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
             // Any cell of this symbol ends a scan in that direction, so everything behind it is
             // ignored.
@@ -84,9 +84,9 @@ namespace Assets.Scripts.src.game.ai
             // Reused for every tile and cleared at the start of each one, so it only ever holds
             // the empty cells found around the current tile.
             List<Position> m_PositionsToExpand = new List<Position>();
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 m_PositionsToExpand.Clear();
                 // totalSymbols starts at 1 for the tile itself. newSymbols counts empty cells in
                 // the window and totalCost counts own symbols, and the latter is added to every
@@ -213,15 +213,15 @@ namespace Assets.Scripts.src.game.ai
         /// toward +x/+y, then toward -x/-y. It writes _CostDiaglRight and _CostDiagRightBasic
         /// together with _CostSum and _ExpandValue.
         /// </summary>
-        static Board SetSumDiagonalRight(int type, Board board, List<Tile> positons, int symbolsToWin)
+        static Board SetSumDiagonalRight(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
 
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
 
             List<Position> m_PositionsToExpand = new List<Position>();
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 m_PositionsToExpand.Clear();
                 int totalSymbols = 1, newSymbols = 0, totalCost = 0;
                 // Same 1.414-step weighting as the other diagonal: with symbolsToWin 4 the empties
@@ -325,16 +325,16 @@ namespace Assets.Scripts.src.game.ai
         /// whole-number weights with no Basic field, and writes _CostVertical and _CostSum plus
         /// _ExpandValue.
         /// </summary>
-        static Board SetSumVertical(int type, Board board, List<Tile> positons, int symbolsToWin)
+        static Board SetSumVertical(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
 
             // Declared as List<Position> but filled through a PositionList instance; only Add,
             // Clear, Count and the indexer are used.
             List<Position> m_PositionsToExpand = new PositionList();
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 m_PositionsToExpand.Clear();
                 int totalSymbols = 1, newSymbols = 0, totalCost = 0;
                 // Example with symbolsToWin 3 and the tile at y 1 with empty cells at y 0 and y 2:
@@ -428,14 +428,14 @@ namespace Assets.Scripts.src.game.ai
         /// Horizontal form of the cost pass, scanning +x and then -x from each tile. It uses
         /// whole-number weights and writes _CostHorizontal and _CostSum plus _ExpandValue.
         /// </summary>
-        static Board SetSumHorizontal(int type, Board board, List<Tile> positons, int symbolsToWin)
+        static Board SetSumHorizontal(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
 
             PositionList m_PositionsToExpand = new PositionList();
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 m_PositionsToExpand.Clear();
                 int totalSymbols = 1, newSymbols = 0, totalCost = 0;
                 // With symbolsToWin 5 the empty cells found on one side get 4, 3, 2 and 1. An own
@@ -551,12 +551,12 @@ namespace Assets.Scripts.src.game.ai
         /// (symbolsNum) and own symbols touching the tile before the first empty (symbolsNumX).
         /// Results are written only when the usable span reaches symbolsToWin.
         /// </summary>
-        private static Board ExpandVertical(int type, Board board, List<Tile> positons, int symbolsToWin)
+        private static Board ExpandVertical(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 // Both counters start at 1 for the tile itself.
                 int symbolsNum = 1, symbolsNumX = 1;
                 // Stays true only until the first empty cell in the current direction, so
@@ -659,12 +659,12 @@ namespace Assets.Scripts.src.game.ai
         /// 3, the tile at x 1, an own symbol at x 2 and an empty cell at x 0: symbolsNum 3,
         /// newSymbolCost 1, and one way is recorded in _ExpandHorizontalWays.
         /// </summary>
-        private static Board ExpandHorizontal(int type, Board board, List<Tile> positons, int symbolsToWin)
+        private static Board ExpandHorizontal(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
             var oppositeType =InGameCore.Instace._GameLogic.ReverseSymbol(type);
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 int symbolsNum = 1, symbolsNumX = 1;
                 bool equals = true;
                 int newSymbolCost = 0;
@@ -758,12 +758,12 @@ namespace Assets.Scripts.src.game.ai
         /// which sets wayForRightDownSide, then -x/+y, which sets wayForLeftUpSide. It fills the
         /// _ExpandDiagLeft fields.
         /// </summary>
-        private static Board ExpandDiagonalLeft(int type, Board board, List<Tile> positons, int symbolsToWin)
+        private static Board ExpandDiagonalLeft(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 int symbolsNum = 1, newSymbolCost = 0, symbolsNumX = 1;
                 bool equals = true;
                 bool wayForLeftUpSide = false, wayForRightDownSide = false;
@@ -854,13 +854,13 @@ namespace Assets.Scripts.src.game.ai
         /// which sets wayForLeftDownSide, then -x/-y, which sets wayForRightUpSide. It fills the
         /// _ExpandDiagRight fields.
         /// </summary>
-        private static Board ExpandDiagonalRight(int type, Board board, List<Tile> positons, int symbolsToWin)
+        private static Board ExpandDiagonalRight(int type, Board board, List<Tile> tiles, int symbolsToWin)
         {
             var oppositeType = InGameCore.Instace._GameLogic.ReverseSymbol(type);
 
-            for (int i = 0; i < positons.Count; i++)
+            for (int i = 0; i < tiles.Count; i++)
             {
-                Tile tile = positons[i];
+                Tile tile = tiles[i];
                 int symbolsNum = 1, symbolsNumX = 1, newSymbolCost = 0;
                 bool equals = true;
                 bool wayForRightUpSide = false, wayForLeftDownSide = false;
