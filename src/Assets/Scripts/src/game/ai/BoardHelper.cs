@@ -37,7 +37,7 @@ namespace Assets.Scripts.src.game.ai
             // Must run after all four passes, because it reads the way counts they just wrote. The
             // cost terms it adds are whatever the SetSum passes last left in each cell, so
             // SumBoard has to run on the same board first for those costs to count.
-            MergeExpanedWaysAndCost(resaultBoard);
+            MergeExpandedWaysAndCost(resaultBoard);
            
         }
 
@@ -530,7 +530,7 @@ namespace Assets.Scripts.src.game.ai
         /// same result. It reads the four way counts written by the Expand passes and the four
         /// directional costs written by the SetSum passes.
         /// </summary>
-        private static void MergeExpanedWaysAndCost(Board resaultBoard)
+        private static void MergeExpandedWaysAndCost(Board resaultBoard)
         {
             for(int y = 0; y < resaultBoard._H; y++)
                 for(int x = 0; x < resaultBoard._W; x++)
