@@ -423,13 +423,13 @@ namespace Assets.Scripts.src.game.ai
             {
                 List<Position> newList = new List<Position>();
                 int howManyTimesIsDiffValue = 0;
-                float currentValueOfABear = UnityEngine.Random.value * -1;
-                foreach (Position bear in list)
+                float currentValue = UnityEngine.Random.value * -1;
+                foreach (Position position in list)
                 {
-                    if (property(bear) != currentValueOfABear)
+                    if (property(position) != currentValue)
                     {
                         howManyTimesIsDiffValue++;
-                        currentValueOfABear = property(bear);
+                        currentValue = property(position);
                     }
 
                     if (howManyTimesIsDiffValue > maxDif)
@@ -437,7 +437,7 @@ namespace Assets.Scripts.src.game.ai
                         break;
                     }
 
-                    newList.Add(bear);
+                    newList.Add(position);
                 }
 
                 list = newList.OrderByDescending(property).ToList();
@@ -468,17 +468,17 @@ namespace Assets.Scripts.src.game.ai
             return list;
         }
 
-        private static void CheckpositionsAreCorrect(List<Position> posistons, List<Position> positionsNew, string method)
+        private static void CheckpositionsAreCorrect(List<Position> positions, List<Position> positionsNew, string method)
         {
-            if (posistons.Count != positionsNew.Count)
+            if (positions.Count != positionsNew.Count)
             {
                 Log.Debug("Positions are not equal!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!  " + method);
             }
             else
             {
-                for (int i = 0; i < posistons.Count; i++)
+                for (int i = 0; i < positions.Count; i++)
                 {
-                    if (posistons[i]._SumExpandWaysAndCostSum != positionsNew[i]._SumExpandWaysAndCostSum)
+                    if (positions[i]._SumExpandWaysAndCostSum != positionsNew[i]._SumExpandWaysAndCostSum)
                     {
                         Log.Debug("Positions are not equal!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!  " + method);
                     }
