@@ -36,11 +36,11 @@ namespace Assets.Scripts.src.game.ai.Strategy
 
             Node processedGameState = m_MinMax.ProcessNode(node, BoardHelper.ReverseSymbol(m_playerSymbol), m_depth, Int32.MinValue, Int32.MaxValue);
             
-            var nextMelfula = Randomizer.RandomFromList(processedGameState._Children.Where(x => Math.Abs(x._Score - processedGameState._Children.Max(y => y._Score)) < 0.01).ToList());
+            var bestChild = Randomizer.RandomFromList(processedGameState._Children.Where(x => Math.Abs(x._Score - processedGameState._Children.Max(y => y._Score)) < 0.01).ToList());
 
-            if (nextMelfula != null)
+            if (bestChild != null)
             {
-                return nextMelfula._Move;
+                return bestChild._Move;
             }
             return null;
         }
