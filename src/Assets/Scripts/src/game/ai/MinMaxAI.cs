@@ -16,8 +16,7 @@ namespace Assets.Scripts.src.game.ai {
         }
 
         public override Position GetBestMove() {
-            var result = base.GetBestMove();
-            return result;
+            return base.GetBestMove();
         }
     }
 }
