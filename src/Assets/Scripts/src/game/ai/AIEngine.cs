@@ -193,9 +193,9 @@ namespace Assets.Scripts.src.game.ai
             m_Strategies.ForEach(x => x.SetDetails(m_SymbolsToWin, m_RequestType));
             
             Position position = null;
-            foreach (var IAIStrategy in m_Strategies)
+            foreach (var strategy in m_Strategies)
             {
-                position = IAIStrategy.GetMove();
+                position = strategy.GetMove();
                 if (position != null)
                 {
                     break;
