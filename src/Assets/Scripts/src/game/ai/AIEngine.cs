@@ -28,7 +28,7 @@ namespace Assets.Scripts.src.game.ai
         protected float m_OpenCriticalValue;
         protected float m_BlockedCriticalValueDiagonal;
         private float m_OpenCriticalValueDiagonal;
-        private bool m_Calcutating;
+        private bool m_Calculating;
 
         protected int m_RequestType;
         protected int m_OponentType;
@@ -118,10 +118,10 @@ namespace Assets.Scripts.src.game.ai
 
         public void Calulate(int type)
         {
-            m_Calcutating = true;
+            m_Calculating = true;
             m_RequestType = type;
             TimeoutSingleton.Add(0.5f, delegate {
-                m_Calcutating = false;
+                m_Calculating = false;
                 SIGNAL_COMPLETED.Dispatch();
             });
             SIGNAL_START.Dispatch();
@@ -129,7 +129,7 @@ namespace Assets.Scripts.src.game.ai
 
         public bool IsCalculating()
         {
-            return m_Calcutating;
+            return m_Calculating;
         }
 
         public void Reset()
@@ -187,7 +187,7 @@ namespace Assets.Scripts.src.game.ai
         {
             m_OponentType = InGameCore.Instace._GameLogic.ReverseSymbol(m_RequestType);
             RefreshBoards();
-            RefresAllViewGrid();
+            RefreshAllViewGrid();
 
             m_Strategies.ForEach(x => x.UpdateBoards(m_BoardByType[m_RequestType], m_BoardByType[m_OponentType]));
             m_Strategies.ForEach(x => x.SetDetails(m_SymbolsToWin, m_RequestType));
@@ -249,7 +249,7 @@ namespace Assets.Scripts.src.game.ai
             BoardHelper.ExpandBoard(m_GameEngines.GetEmptyTiles(), m_BoardCircle, Tile.TYPE_CIRCLE, m_SymbolsToWin);
         }
 
-        private void RefresAllViewGrid()
+        private void RefreshAllViewGrid()
         {
             for (var y = 0; y < m_H; y++)
             {
