@@ -14,7 +14,7 @@ namespace Assets.Scripts.src.game.ai
     public class AIEngine : IAIEngine
     {
         public static bool DEBUG_MODE = false;
-        protected GameEngine m_GameEngines;
+        protected GameEngine m_GameEngine;
         protected int m_SymbolsToWin;
         private int m_W;
         private int m_H;
@@ -51,7 +51,7 @@ namespace Assets.Scripts.src.game.ai
         {
             m_W = w;
             m_H = h;
-            m_GameEngines = gameEngine;
+            m_GameEngine = gameEngine;
             m_SymbolsToWin = symbolsToWin;
 
             m_BoardCross = new Board(w, h);
@@ -88,9 +88,9 @@ namespace Assets.Scripts.src.game.ai
         {
             var board = m_BoardByType[symbolType];
             board.Clear();
-            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CROSS], board);
-            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CIRCLE], board);
-            BoardHelper.ExpandBoard(m_GameEngines.GetEmptyTiles(), board, symbolType, m_SymbolsToWin);
+            BoardHelper.SetTiles(m_GameEngine._Moves[Tile.TYPE_CROSS], board);
+            BoardHelper.SetTiles(m_GameEngine._Moves[Tile.TYPE_CIRCLE], board);
+            BoardHelper.ExpandBoard(m_GameEngine.GetEmptyTiles(), board, symbolType, m_SymbolsToWin);
 
             var pos = board.GetPositionsByExpansionSumRandom();
             if (pos == null)
@@ -238,15 +238,15 @@ namespace Assets.Scripts.src.game.ai
         {
             m_BoardCross.Clear();
             m_BoardCircle.Clear();
-            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CROSS], m_BoardCross);
-            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CIRCLE], m_BoardCross);
-            BoardHelper.SumBoard(Tile.TYPE_CROSS, m_BoardCross, m_GameEngines._Moves[Tile.TYPE_CROSS], m_SymbolsToWin);
-            BoardHelper.ExpandBoard(m_GameEngines.GetEmptyTiles(), m_BoardCross, Tile.TYPE_CROSS, m_SymbolsToWin);
+            BoardHelper.SetTiles(m_GameEngine._Moves[Tile.TYPE_CROSS], m_BoardCross);
+            BoardHelper.SetTiles(m_GameEngine._Moves[Tile.TYPE_CIRCLE], m_BoardCross);
+            BoardHelper.SumBoard(Tile.TYPE_CROSS, m_BoardCross, m_GameEngine._Moves[Tile.TYPE_CROSS], m_SymbolsToWin);
+            BoardHelper.ExpandBoard(m_GameEngine.GetEmptyTiles(), m_BoardCross, Tile.TYPE_CROSS, m_SymbolsToWin);
 
-            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CROSS], m_BoardCircle);
-            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CIRCLE], m_BoardCircle);
-            BoardHelper.SumBoard(Tile.TYPE_CIRCLE, m_BoardCircle, m_GameEngines._Moves[Tile.TYPE_CIRCLE], m_SymbolsToWin);
-            BoardHelper.ExpandBoard(m_GameEngines.GetEmptyTiles(), m_BoardCircle, Tile.TYPE_CIRCLE, m_SymbolsToWin);
+            BoardHelper.SetTiles(m_GameEngine._Moves[Tile.TYPE_CROSS], m_BoardCircle);
+            BoardHelper.SetTiles(m_GameEngine._Moves[Tile.TYPE_CIRCLE], m_BoardCircle);
+            BoardHelper.SumBoard(Tile.TYPE_CIRCLE, m_BoardCircle, m_GameEngine._Moves[Tile.TYPE_CIRCLE], m_SymbolsToWin);
+            BoardHelper.ExpandBoard(m_GameEngine.GetEmptyTiles(), m_BoardCircle, Tile.TYPE_CIRCLE, m_SymbolsToWin);
         }
 
         private void RefreshAllViewGrid()
