@@ -75,7 +75,7 @@ namespace Assets.Scripts.src.game.ai
             Log.Debug("Priority:", m_BlockedCriticalValue, m_BlockedCriticalValueDiagonal, m_OpenCriticalValue, m_OpenCriticalValueDiagonal);
         }
 
-        public bool IsDraw(bool onlyHumnan = false)
+        public bool IsDraw(bool onlyHuman = false)
         {
             if (CanWin(Tile.TYPE_CROSS) || CanWin(Tile.TYPE_CIRCLE))
             {

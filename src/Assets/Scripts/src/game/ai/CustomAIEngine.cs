@@ -36,7 +36,7 @@ namespace Assets.Scripts.src.game.ai {
             }
         }
 
-        public bool IsDraw(bool onlyHumnan = false) {
+        public bool IsDraw(bool onlyHuman = false) {
             return m_customAi.IsDraw();
         }
 

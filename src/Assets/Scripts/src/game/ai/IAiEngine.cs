@@ -20,9 +20,9 @@ namespace Assets.Scripts.src.game.ai
         /// <summary>
         /// Call before the first move which detect the module is set to draw
         /// </summary>
-        /// <param name="onlyHumnan">don't detect whether the game was set to draw powered with boards</param>
+        /// <param name="onlyHuman">don't detect whether the game was set to draw powered with boards</param>
         /// <returns></returns>
-        bool IsDraw(bool onlyHumnan = false);
+        bool IsDraw(bool onlyHuman = false);
 
         /// <summary>
         /// Check whether the player could set the victory selected token
