@@ -5,7 +5,7 @@ namespace Assets.Scripts.src.game.ai.Strategy {
         protected float m_CriticalOpenDiagonalRate;
         protected float m_CriticalBlockedDiagonalRate;
         protected float m_CriticalOpenPerpendicularRate;
-        protected float m_CriticalBlockedPerpendicularlRate;
+        protected float m_CriticalBlockedPerpendicularRate;
         protected int m_symbolsToWin;
         protected int m_playerSymbol;
 
@@ -21,7 +21,7 @@ namespace Assets.Scripts.src.game.ai.Strategy {
 
         public void UpdateVerticalCriticalRates(float criticalOpenVerticalRate, float criticalBlockedVerticalRate) {
             m_CriticalOpenPerpendicularRate = criticalOpenVerticalRate;
-            m_CriticalBlockedPerpendicularlRate = criticalBlockedVerticalRate;
+            m_CriticalBlockedPerpendicularRate = criticalBlockedVerticalRate;
         }
 
         public void SetDetails(int symbolstoWin, int playerSymbol) {

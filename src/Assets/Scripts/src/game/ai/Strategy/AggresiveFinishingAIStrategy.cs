@@ -7,7 +7,7 @@ namespace Assets.Scripts.src.game.ai.Strategy {
         public Position GetMove() {
             var ciritcalOponentDiag = m_PlayerBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate,
                 m_CriticalOpenDiagonalRate);
-            var ciritcalOponentVH = m_PlayerBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate,
+            var ciritcalOponentVH = m_PlayerBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularRate,
                 m_CriticalOpenPerpendicularRate);
             if (ciritcalOponentDiag.Count > 0) {
                 Log.Debug("ciritcalOponentDiag DIAG");

@@ -5,8 +5,8 @@ namespace Assets.Scripts.src.game.ai.Strategy {
         public Position GetMove() {
             var ciritcalOponentDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate,
                 m_CriticalBlockedDiagonalRate);
-            var ciritcalOponentVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate,
-                m_CriticalBlockedPerpendicularlRate);
+            var ciritcalOponentVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularRate,
+                m_CriticalBlockedPerpendicularRate);
             if (ciritcalOponentDiag.Count > 0) {
                 Log.Debug("ciritcalOponentDiag DIAG");
                 return Randomizer.RandomFromList(ciritcalOponentDiag);
@@ -23,8 +23,8 @@ namespace Assets.Scripts.src.game.ai.Strategy {
             var list = new List<Position>();
             var ciritcalOponentDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate,
                 m_CriticalBlockedDiagonalRate);
-            var ciritcalOponentVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate,
-                m_CriticalBlockedPerpendicularlRate);
+            var ciritcalOponentVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularRate,
+                m_CriticalBlockedPerpendicularRate);
             if (ciritcalOponentDiag.Count > 0) {
                 Log.Debug("ciritcalOponentDiag DIAG");
                 list.AddRange(ciritcalOponentDiag);

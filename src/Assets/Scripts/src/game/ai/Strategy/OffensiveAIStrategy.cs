@@ -11,7 +11,7 @@ namespace Assets.Scripts.src.game.ai.Strategy
         public Position GetMove()
         {
             List<Position> ciritcalPlayerDiag = m_PlayerBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate, m_CriticalBlockedDiagonalRate);
-            List<Position> ciritcalPlayerVH = m_PlayerBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalBlockedPerpendicularlRate);
+            List<Position> ciritcalPlayerVH = m_PlayerBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularRate, m_CriticalBlockedPerpendicularRate);
 
             if (ciritcalPlayerDiag.Count > 0)
             {
@@ -37,7 +37,7 @@ namespace Assets.Scripts.src.game.ai.Strategy
             List<Position> returnee = new List<Position>();
 
             List<Position> ciritcalOponentDiag = m_PlayerBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate, m_CriticalBlockedDiagonalRate);
-            List<Position> ciritcalOponentVH = m_PlayerBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalBlockedPerpendicularlRate);
+            List<Position> ciritcalOponentVH = m_PlayerBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularRate, m_CriticalBlockedPerpendicularRate);
 
             if (ciritcalOponentDiag.Count > 0)
             {
