@@ -65,20 +65,20 @@ namespace Assets.Scripts.src.game.ai.Strategy.MinMax
 
                     Position pos = position.Clone();
 
-                    List<Position> allPositions1 = _PlayerBoardState.GetPlayerPositions(player);
-                    allPositions1.AddRange(_OponentBoardState.GetPlayerPositions(oponent));
+                    List<Position> occupiedPositions = _PlayerBoardState.GetPlayerPositions(player);
+                    occupiedPositions.AddRange(_OponentBoardState.GetPlayerPositions(oponent));
                     pos._Type = playerType;
-                    allPositions1.Add(pos);
+                    occupiedPositions.Add(pos);
 
                     playerBoardClone.Clear();
-                    BoardHelper.SetTiles(allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), playerBoardClone);
-                    BoardHelper.SumBoard(player, playerBoardClone, allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == (player)).ToList(), symbolsToWin);
+                    BoardHelper.SetTiles(occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), playerBoardClone);
+                    BoardHelper.SumBoard(player, playerBoardClone, occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == (player)).ToList(), symbolsToWin);
                     BoardHelper.ExpandBoard(playerBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), playerBoardClone, player, symbolsToWin);
 
 
                     oponentBoardClone.Clear();
-                    BoardHelper.SetTiles(allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), oponentBoardClone);
-                    BoardHelper.SumBoard(oponent, oponentBoardClone, allPositions1.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == oponent).ToList(), symbolsToWin);
+                    BoardHelper.SetTiles(occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), oponentBoardClone);
+                    BoardHelper.SumBoard(oponent, oponentBoardClone, occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == oponent).ToList(), symbolsToWin);
                     BoardHelper.ExpandBoard(oponentBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), oponentBoardClone, oponent, symbolsToWin);
 
                     Node node = new Node
