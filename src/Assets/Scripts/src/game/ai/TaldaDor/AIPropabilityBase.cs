@@ -75,7 +75,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
                 FuckUpProbCrit = endCrit;
                 FuckUpProbWin = endWin;
             }
-            if ((float)counter > Width * 1.1666666f - 5.8333335f)
+            if (counter > Width * 1.1666666f - 5.8333335f)
             {
                 startCrit = true;
             }
@@ -83,7 +83,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             {
                 FuckUpProbCrit = Math.Min(FuckUpProbCrit + stepCrit, endCrit);
             }
-            if ((float)counter > Width * 1.1666666f - 5.8333335f)
+            if (counter > Width * 1.1666666f - 5.8333335f)
             {
                 startWin = true;
             }

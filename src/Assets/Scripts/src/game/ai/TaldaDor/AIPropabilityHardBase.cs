@@ -49,7 +49,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             {
                 FuckUpProb = end;
             }
-            if ((float)counter > Width * 1.1666666f - 5.8333335f)
+            if (counter > Width * 1.1666666f - 5.8333335f)
             {
                 start = true;
             }

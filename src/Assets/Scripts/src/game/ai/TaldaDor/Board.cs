@@ -57,7 +57,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
                 
                 foreach (Direction dir in Enum.GetValues(typeof(Direction))) //vypsat vsechny smery
                 {
-                    Vector2 toCheck = toReplace.Position + (int)i * (Vector2)dir;
+                    Vector2 toCheck = toReplace.Position + i * (Vector2)dir;
                     if (Vector2.IsInside(toCheck, Width, Height) && !activeTiles.Contains(this[toCheck]) && this[toCheck].Empty)
                     {
                         activeTiles.Add(this[toCheck]);
