@@ -436,11 +436,11 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
         /// endangering potential
         /// </summary>
         /// <param name="fig"></param>
-        /// <param name="isTrue"></param>
+        /// <param name="mostLinesOnly"></param>
         /// <returns></returns>
-        public List<SmartTile> GetCritical(Figure fig, bool isTrue = false)
+        public List<SmartTile> GetCritical(Figure fig, bool mostLinesOnly = false)
         {
-            if (!isTrue)
+            if (!mostLinesOnly)
             {
                 List<Line> criticals = this.FigToLines(fig).Where(l => l.Critical).ToList();
                 List<SmartTile> ret = new List<SmartTile>();

@@ -86,7 +86,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._14
                 }
             }
 
-            tiles = game.GetCritical(Figure.player, isTrue: true);
+            tiles = game.GetCritical(Figure.player, mostLinesOnly: true);
             if (tiles.Count > 0)
             {
                 noDanger = Randomizer.Random(FuckUpProb) && Fuckable();

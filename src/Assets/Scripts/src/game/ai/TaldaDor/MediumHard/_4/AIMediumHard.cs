@@ -85,7 +85,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._4
                 }
             }
 
-            tiles = game.GetCritical(Figure.player, isTrue: true);
+            tiles = game.GetCritical(Figure.player, mostLinesOnly: true);
             if (tiles.Count > 0)
             {
                 fuck = Randomizer.Random(FuckUpProb) && Fuckable();
