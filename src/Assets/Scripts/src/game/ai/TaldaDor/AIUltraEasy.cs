@@ -25,7 +25,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
         public override Vector2 GetBestMove()
         {
             List<SmartTile> tiles = new List<SmartTile>();
-            bool ResourceProb = false;
+            bool fuckup = false;
 
             tiles = game.GetWinning(Figure.AI);
             if (tiles.Count > 0)
@@ -34,8 +34,8 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             tiles = game.GetWinning(Figure.player);
             if (tiles.Count > 0)
             {
-                ResourceProb = Randomizer.Random(FuckUpProbWin) && Fuckable();
-                if (!ResourceProb && !blocked)
+                fuckup = Randomizer.Random(FuckUpProbWin) && Fuckable();
+                if (!fuckup && !blocked)
                 {
                     blocked = true;
                     return tiles.Random().Position;
@@ -51,8 +51,8 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             tiles = game.GetCritical(Figure.player, true);
             if (tiles.Count > 0)
             {
-                ResourceProb = Randomizer.Random(FuckUpProbCrit) && Fuckable();
-                if (!ResourceProb && !blocked)
+                fuckup = Randomizer.Random(FuckUpProbCrit) && Fuckable();
+                if (!fuckup && !blocked)
                 {
                     blocked = true;
                     return tiles.Random().Position;
@@ -60,7 +60,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor
             }
 
             int random = Randomizer.RandomNumber();
-            if (random <= 30 || ResourceProb)
+            if (random <= 30 || fuckup)
             {
                 tiles = game.GetLongestTiles(Figure.AI);
                 if (tiles.Count > 0)

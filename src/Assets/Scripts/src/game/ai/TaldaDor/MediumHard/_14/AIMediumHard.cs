@@ -51,7 +51,7 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._14
         public override Vector2 GetBestMove()
         {
             List<SmartTile> tiles;
-            var noDanger = false;
+            var fuck = false;
             tiles = game.GetWinning(Figure.AI);
             if (tiles.Count > 0)
             {
@@ -64,8 +64,8 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._14
                 // decides whether the block is skipped. Wider boards always block.
                 if (Width <= 6)
                 {
-                    noDanger = Randomizer.Random(FuckUpProb) && Fuckable();
-                    if (!noDanger)
+                    fuck = Randomizer.Random(FuckUpProb) && Fuckable();
+                    if (!fuck)
                     {
                         return tiles.Random().Position;
                     }
@@ -79,8 +79,8 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._14
             {
                 // A true roll skips the AI's critical tile, with the chance FuckUpProb * 0.9
                 // capped at 70; 60 gives 54, and 85 gives 70 after the cap.
-                noDanger = Randomizer.Random((float)Math.Min(FuckUpProb * 0.9, 70));
-                if (!noDanger)
+                fuck = Randomizer.Random((float)Math.Min(FuckUpProb * 0.9, 70));
+                if (!fuck)
                 {
                     return tiles.Random().Position;
                 }
@@ -89,16 +89,16 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._14
             tiles = game.GetCritical(Figure.player, mostLinesOnly: true);
             if (tiles.Count > 0)
             {
-                noDanger = Randomizer.Random(FuckUpProb) && Fuckable();
-                if (!noDanger)
+                fuck = Randomizer.Random(FuckUpProb) && Fuckable();
+                if (!fuck)
                 {
                     return tiles.Random().Position;
                 }
             }
 
-            // noDanger carries the last roll made, so a skipped block always sends play to the
+            // fuck carries the last roll made, so a skipped block always sends play to the
             // longest-line branch.
-            if (Randomizer.Random(50f) || noDanger)
+            if (Randomizer.Random(50f) || fuck)
             {
 
                 tiles = game.GetLongestTiles(Figure.AI);
