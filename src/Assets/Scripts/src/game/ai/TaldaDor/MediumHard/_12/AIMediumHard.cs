@@ -24,7 +24,6 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._12
             SetupProbs();
         }
 
-        // Methods
         public void SetupProbs()
         {
             base.SetupProps(0.0f, 15.0f, 80.0f, 80.0f);

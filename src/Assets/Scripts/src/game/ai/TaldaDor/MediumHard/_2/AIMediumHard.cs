@@ -23,7 +23,6 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._2
             SetupProbs();
         }
 
-        // Methods
         public void SetupProbs()
         {
             base.SetupProps(0.0f, 17.0f, 85.0f, 80.0f);

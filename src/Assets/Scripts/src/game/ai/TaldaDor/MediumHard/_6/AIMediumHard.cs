@@ -23,7 +23,6 @@ namespace Assets.Scripts.src.game.ai.TaldaDor.MediumHard._6
             SetupProbs();
         }
 
-        // Methods
         public void SetupProbs()
         {
             base.SetupProps(0.0f, 13.0f, 75.0f, 80.0f);
