@@ -12,16 +12,16 @@ namespace Assets.Scripts.src.game.ai.Strategy.MinMax
         private readonly INodeChildrenSpecificationMethod m_childrenSpecificationMethod;
 
         public MinMax(int numberOfOptions,
-                      int symbolstowin, 
-                      int mplayer,
+                      int symbolsToWin, 
+                      int player,
                       IMinMaxEvaluationFunction evaluationFunction, 
-                      INodeChildrenSpecificationMethod childrenspecMethod)
+                      INodeChildrenSpecificationMethod childrenSpecificationMethod)
         {
             m_NumberOfoptions = numberOfOptions;
-            m_SymbolsToWin = symbolstowin;
-            m_player = mplayer;
+            m_SymbolsToWin = symbolsToWin;
+            m_player = player;
             m_playerEvaluationFunction = evaluationFunction;
-            m_childrenSpecificationMethod = childrenspecMethod;
+            m_childrenSpecificationMethod = childrenSpecificationMethod;
         }
 
         public bool IsPlayerTurn(int symbol)
