@@ -712,7 +712,7 @@ namespace Assets.Scripts.src.game.ai
             {
                 for (var x = 0; x < _W; x++)
                 {
-                    builder.Append((States[x, y]._Type == 0 ? "_" : States[x, y]._Type == 1 ? "X" : "O"));
+                    builder.Append((States[x, y]._Type == Tile.TYPE_NONE ? "_" : States[x, y]._Type == Tile.TYPE_CROSS ? "X" : "O"));
                     if (x != (_W - 1))
                     {
                         builder.Append("|");
@@ -734,7 +734,7 @@ namespace Assets.Scripts.src.game.ai
                 builder.Append(before);
                 for (var x = 0; x < _W; x++)
                 {
-                    builder.Append((States[x, y]._Type == 0 ? "_" : States[x, y]._Type == 1 ? "X" : "O"));
+                    builder.Append((States[x, y]._Type == Tile.TYPE_NONE ? "_" : States[x, y]._Type == Tile.TYPE_CROSS ? "X" : "O"));
                     if (x != (_W - 1))
                     {
                         builder.Append("|");
@@ -755,7 +755,7 @@ namespace Assets.Scripts.src.game.ai
             {
                 for (var x = 0; x < _W; x++)
                 {
-                    builder.Append((States[x, y]._Type == 0 ? String.Format("{0:00.000}", (States[x, y]._SumExpandWaysAndCostSum)) : States[x, y]._Type == 1 ? "__X___" : "__O___"));
+                    builder.Append((States[x, y]._Type == Tile.TYPE_NONE ? String.Format("{0:00.000}", (States[x, y]._SumExpandWaysAndCostSum)) : States[x, y]._Type == Tile.TYPE_CROSS ? "__X___" : "__O___"));
                     if (x != (_W - 1))
                     {
                         builder.Append("|");

@@ -73,13 +73,13 @@ namespace Assets.Scripts.src.game.ai.Strategy.MinMax
                     playerBoardClone.Clear();
                     BoardHelper.SetTiles(occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), playerBoardClone);
                     BoardHelper.SumBoard(player, playerBoardClone, occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == (player)).ToList(), symbolsToWin);
-                    BoardHelper.ExpandBoard(playerBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), playerBoardClone, player, symbolsToWin);
+                    BoardHelper.ExpandBoard(playerBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, Tile.TYPE_NONE)).ToList(), playerBoardClone, player, symbolsToWin);
 
 
                     oponentBoardClone.Clear();
                     BoardHelper.SetTiles(occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).ToList(), oponentBoardClone);
                     BoardHelper.SumBoard(oponent, oponentBoardClone, occupiedPositions.Select(x => new Tile(x._X, x._Y, x._Type)).Where(x => x._Type == oponent).ToList(), symbolsToWin);
-                    BoardHelper.ExpandBoard(oponentBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, 0)).ToList(), oponentBoardClone, oponent, symbolsToWin);
+                    BoardHelper.ExpandBoard(oponentBoardClone.GetEmptyPositions().Select(x => new Tile(x._X, x._Y, Tile.TYPE_NONE)).ToList(), oponentBoardClone, oponent, symbolsToWin);
 
                     Node node = new Node
                     {
